@@ -1,0 +1,277 @@
+using Melrivo.DataModel;
+using Melrivo.Reposit.Contract;
+using static Melrivo.DataModel.DataModelDef;
+
+namespace Melrivo.Core.Common
+{
+    /// <summary>
+    /// Creates the built-in screen, navigation-bar and step templates in the repository. Each
+    /// template is created only when no template of the same name exists yet, so running Build
+    /// again leaves existing templates untouched.
+    /// </summary>
+    public class SysDataModelsBuilder
+    {
+        private IPrirevelReposit _prirevelResposit;
+
+        public SysDataModelsBuilder(IPrirevelReposit prirevelResposit)
+        {
+            _prirevelResposit = prirevelResposit;
+        }
+
+        /// <summary>
+        /// Every template is looked up by its enum name turned into a string, so renaming an enum
+        /// member makes a second copy with the new name on the next run.
+        /// </summary>
+        public void Build()
+        {
+            this.CreateBuiltIn_ScreenModel_Standard();
+            this.CreateBuiltIn_ScreenChainModel_NextAbort();
+            this.CreateBuiltIn_ScreenChainModel_NextPauseAbort();
+            this.CreateBuiltIn_ScreenChainModel_PrevEnd();
+            this.CreateBuiltIn_ScreenChainModel_PrevNextAbort();
+            this.CreateBuiltIn_StepModel_Default();
+            this.CreateBuiltIn_StepModel_2Col_Left_SmallRight();
+        }
+
+        private void CreateBuiltIn_ScreenModel_Standard()
+        {
+            // Skip when a screen template named "Standard" is already stored.
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenModelByName(ScreenModelType.Standard.ToString())))
+                return;
+            ScreenModel standardscreenmodel = new ScreenModel();
+            standardscreenmodel.Name = ScreenModelType.Standard.ToString();
+            standardscreenmodel.SetIsBuiltIn();
+            standardscreenmodel.UIContainer = new UIDockPanel();
+            standardscreenmodel.UIContainer.Name = "Root";
+            // The centre panel stacks vertically and stretches across the width, so steps placed
+            // there fill the screen from the top down.
+            UIStackPanel center = new UIStackPanel
+            {
+                Name = "Center",
+                Orientation = UIOrientation.Vertical,
+                HorAlignement = UIHorAlignement.Stretch,
+                VertAlignement = UIVertAlignement.Top
+            };
+            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentCenter = center;
+            UIStackPanel bottom = new UIStackPanel()
+            {
+                Name = "Bottom",
+                Orientation = UIOrientation.Horizontal
+            };
+            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentBottom = bottom;
+            UIStackPanel top = new UIStackPanel()
+            {
+                Name = "Top",
+                Orientation = UIOrientation.Horizontal
+            };
+            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentTop = top;
+            UIStackPanel left = new UIStackPanel()
+            {
+                Name = "Left",
+                Orientation = UIOrientation.Horizontal
+            };
+            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentLeft = left;
+            UIStackPanel right = new UIStackPanel()
+            {
+                Name = "Right",
+                Orientation = UIOrientation.Horizontal
+            };
+            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentRight = right;
+            // PanelName must match the Name of one of the panels above: steps go into "Center" and
+            // the navigation bar into "Bottom". Renaming a panel without changing this place
+            // breaks the match.
+            standardscreenmodel.PlaceSteps = new ScreenItemPlace();
+            standardscreenmodel.PlaceSteps.ScreenItemType = ScreenItemType.Step;
+            standardscreenmodel.PlaceSteps.PanelName = "Center";
+            standardscreenmodel.PlaceScreenChain = new ScreenItemPlace();
+            standardscreenmodel.PlaceScreenChain.ScreenItemType = ScreenItemType.ScreenChain;
+            standardscreenmodel.PlaceScreenChain.PanelName = "Bottom";
+            _prirevelResposit.ModelsMgr.SaveScreenModel(standardscreenmodel);
+        }
+
+        private void CreateBuiltIn_ScreenChainModel_NextAbort()
+        {
+            // Skip when a navigation bar named "NextAbort" is already stored.
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.NextAbort.ToString())))
+                return;
+            ScreenChainModel model = new ScreenChainModel();
+
+            ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.SetIsBuiltIn();
+            model.Name = ScreenChainModelType.NextAbort.ToString();
+            cmdModel.ScreenChainCmdType = ScreenChainCmdType.Next;
+            // TextCode is the caption key of the button. Commands are added in the order the
+            // buttons should appear.
+            cmdModel.TextCode = ">";
+            model.ListScreenChainCmdModel.Add(cmdModel);
+
+            ScreenChainCmdModel cmdModelAbort = new ScreenChainCmdModel();
+            cmdModelAbort.ScreenChainCmdType = ScreenChainCmdType.Abort;
+            cmdModelAbort.TextCode = "Abort";
+            model.ListScreenChainCmdModel.Add(cmdModelAbort);
+
+            UIStackPanel uiContainer = new UIStackPanel();
+            uiContainer.Orientation = UIOrientation.Horizontal;
+            uiContainer.HorAlignement = UIHorAlignement.Right;
+            model.UIContainer = uiContainer;
+            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+        }
+
+        /// <summary>
+        /// Unlike NextAbort, this method and the two after it never call SetIsBuiltIn.
+        /// </summary>
+        private void CreateBuiltIn_ScreenChainModel_NextPauseAbort()
+        {
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.NextPauseAbort.ToString())))
+                return;
+            ScreenChainModel model = new ScreenChainModel();
+
+            ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.Name = ScreenChainModelType.NextPauseAbort.ToString();
+            cmdModel.ScreenChainCmdType = ScreenChainCmdType.Next;
+            cmdModel.TextCode = ">";
+            model.ListScreenChainCmdModel.Add(cmdModel);
+
+            ScreenChainCmdModel cmdModelPause = new ScreenChainCmdModel();
+            cmdModelPause.ScreenChainCmdType = ScreenChainCmdType.Pause;
+            cmdModelPause.TextCode = "Pause";
+            model.ListScreenChainCmdModel.Add(cmdModelPause);
+
+            // This container is replaced further down before saving, so only the second one is
+            // stored.
+            UIStackPanel uiContainer = new UIStackPanel();
+            uiContainer.Orientation = UIOrientation.Horizontal;
+            uiContainer.HorAlignement = UIHorAlignement.Right;
+            model.UIContainer = uiContainer;
+
+            ScreenChainCmdModel cmdModelAbort = new ScreenChainCmdModel();
+            cmdModelAbort.ScreenChainCmdType = ScreenChainCmdType.Abort;
+            cmdModelAbort.TextCode = "Abort";
+            model.ListScreenChainCmdModel.Add(cmdModelAbort);
+
+            uiContainer = new UIStackPanel();
+            uiContainer.Orientation = UIOrientation.Horizontal;
+            uiContainer.HorAlignement = UIHorAlignement.Right;
+            model.UIContainer = uiContainer;
+            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+        }
+
+        /// <summary>
+        /// A bar with End and no Next passes the checks RunConsistencyMgr makes on the last screen.
+        /// </summary>
+        private void CreateBuiltIn_ScreenChainModel_PrevEnd()
+        {
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.PrevEnd.ToString())))
+                return;
+            ScreenChainModel model = new ScreenChainModel();
+
+            ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.Name = ScreenChainModelType.PrevEnd.ToString();
+            cmdModel.ScreenChainCmdType = ScreenChainCmdType.Prev;
+            cmdModel.TextCode = "<";
+            model.ListScreenChainCmdModel.Add(cmdModel);
+
+            ScreenChainCmdModel cmdModelEnd = new ScreenChainCmdModel();
+            cmdModelEnd.ScreenChainCmdType = ScreenChainCmdType.End;
+            cmdModelEnd.TextCode = "End";
+            model.ListScreenChainCmdModel.Add(cmdModelEnd);
+
+            UIStackPanel uiContainer = new UIStackPanel();
+            uiContainer.Orientation = UIOrientation.Horizontal;
+            uiContainer.HorAlignement = UIHorAlignement.Right;
+            model.UIContainer = uiContainer;
+            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+        }
+
+        /// <summary>
+        /// Has Prev, so the first screen must not use this bar. RunConsistencyMgr reports that as
+        /// an error.
+        /// </summary>
+        private void CreateBuiltIn_ScreenChainModel_PrevNextAbort()
+        {
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.PrevNextAbort.ToString())))
+                return;
+            ScreenChainModel model = new ScreenChainModel();
+
+            ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.Name = ScreenChainModelType.PrevNextAbort.ToString();
+            cmdModel.ScreenChainCmdType = ScreenChainCmdType.Prev;
+            cmdModel.TextCode = "<";
+            model.ListScreenChainCmdModel.Add(cmdModel);
+
+            ScreenChainCmdModel cmdModelNext = new ScreenChainCmdModel();
+            cmdModelNext.ScreenChainCmdType = ScreenChainCmdType.Next;
+            cmdModelNext.TextCode = ">";
+            model.ListScreenChainCmdModel.Add(cmdModelNext);
+
+            ScreenChainCmdModel cmdModelAbort = new ScreenChainCmdModel();
+            cmdModelAbort.ScreenChainCmdType = ScreenChainCmdType.Abort;
+            cmdModelAbort.TextCode = "Abort";
+            model.ListScreenChainCmdModel.Add(cmdModelAbort);
+
+            UIStackPanel uiContainer = new UIStackPanel();
+            uiContainer.Orientation = UIOrientation.Horizontal;
+            uiContainer.HorAlignement = UIHorAlignement.Right;
+            model.UIContainer = uiContainer;
+            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+        }
+
+        /// <summary>
+        /// One vertical "Root" panel aligned to the right, with a single step item place that
+        /// targets it.
+        /// </summary>
+        private void CreateBuiltIn_StepModel_Default()
+        {
+            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.Default.ToString())))
+                return;
+            StepModel stepmodel = new StepModel();
+            stepmodel.Name = StepModelType.Default.ToString();
+            UIStackPanel container = new UIStackPanel();
+            container.Name = "Root";
+            container.Orientation = UIOrientation.Vertical;
+            container.HorAlignement = UIHorAlignement.Right;
+            stepmodel.UIContainer = container;
+            StepItemPlace place = new StepItemPlace();
+            place.PanelName = "Root";
+            stepmodel.AddStepItemPlace(place);
+            _prirevelResposit.ModelsMgr.SaveStepModel(stepmodel);
+        }
+
+        /// <summary>
+        /// Two-column grid. Each column is a horizontal, left-aligned panel with its own step item
+        /// place, added left first and then right.
+        /// </summary>
+        private void CreateBuiltIn_StepModel_2Col_Left_SmallRight()
+        {
+            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.Col2_Left_SmallRight.ToString())))
+                return;
+            StepModel stepmodel = new StepModel();
+            stepmodel.Name = StepModelType.Col2_Left_SmallRight.ToString();
+            UIGrid2Col1Line container = new UIGrid2Col1Line();
+            container.Name = "Root";
+            stepmodel.UIContainer = container;
+            UIStackPanel left = new UIStackPanel
+            {
+                Name = "Left",
+                Orientation = UIOrientation.Horizontal,
+                HorAlignement = UIHorAlignement.Left
+            };
+            container.UIComponentLeft = left;
+            UIStackPanel right = new UIStackPanel
+            {
+                Name = "Right",
+                Orientation = UIOrientation.Horizontal,
+                HorAlignement = UIHorAlignement.Left
+            };
+            container.UIComponentRight = right;
+            StepItemPlace placeleft = new StepItemPlace();
+            placeleft.PanelName = "Left";
+            stepmodel.AddStepItemPlace(placeleft);
+            StepItemPlace placeright = new StepItemPlace();
+            placeright.PanelName = "Right";
+            stepmodel.AddStepItemPlace(placeright);
+            _prirevelResposit.ModelsMgr.SaveStepModel(stepmodel);
+        }
+
+    }
+}

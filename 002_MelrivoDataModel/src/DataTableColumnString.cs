@@ -1,0 +1,10 @@
+namespace Melrivo.DataModel
+{
+    /// <summary>
+    /// Column holding string cells.
+    /// </summary>
+    public class DataTableColumnString : DataTableColumnBase
+    {
+        public DataTableColumnString() { }
+    }
+}

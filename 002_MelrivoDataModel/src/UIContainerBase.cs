@@ -1,0 +1,10 @@
+namespace Melrivo.DataModel
+{
+    /// <summary>
+    /// Base for components that lay out other components.
+    /// </summary>
+    public abstract class UIContainerBase : UIComponentBase
+    {
+        protected UIContainerBase() { }
+    }
+}

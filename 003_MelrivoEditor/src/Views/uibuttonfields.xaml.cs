@@ -1,0 +1,15 @@
+using Melrivo.Editor.ViewModels;
+using System.ComponentModel;
+using System.Windows.Controls;
+
+namespace Melrivo.Editor.Views
+{
+    public partial class UIButtonFields : UserControl
+    {
+        public UIButtonFields()
+        {
+            // Loads the paired XAML; named elements exist only after this call.
+            InitializeComponent();
+        }
+    }
+}
