@@ -480,6 +480,33 @@ namespace Melrivo.Core.Common
         }
 
         /// <summary>
+        /// Run-time twin of FindUIComponentById: depth-first search of an Exe component tree by Id.
+        /// </summary>
+        public ExeUIComponentBase FindExeUIComponentById(ExeUIComponentBase exeUIComponent, string componentId)
+        {
+            if (exeUIComponent == null)
+                return null;
+            if (componentId.Equals(exeUIComponent.Id))
+                return exeUIComponent;
+
+            List<ExeUIComponentBase> listChild = new List<ExeUIComponentBase>();
+            if (exeUIComponent is ExeUIStackPanel exeStackPanel)
+                listChild.AddRange(exeStackPanel.ListUIComponent);
+            else if (exeUIComponent is ExeUIDockPanel exeDockPanel)
+                listChild.AddRange(new[] { exeDockPanel.UIComponentBottom, exeDockPanel.UIComponentCenter, exeDockPanel.UIComponentLeft, exeDockPanel.UIComponentRight, exeDockPanel.UIComponentTop });
+            else if (exeUIComponent is ExeUIGrid2Col1Line exeGrid)
+                listChild.AddRange(new[] { exeGrid.UIComponentLeft, exeGrid.UIComponentRight });
+
+            foreach (ExeUIComponentBase child in listChild)
+            {
+                ExeUIComponentBase found = FindExeUIComponentById(child, componentId);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// 
         ///     Find container by its 'containerName'
         ///     

@@ -7,7 +7,7 @@ namespace Melrivo.Core.Common
 {
     /// <summary>
     /// Checks an application revision before it runs. Every problem found is added to the result,
-    /// and any item sets State to Error.
+    /// and any item sets State to Wrong.
     /// </summary>
     public class RunConsistencyMgr
     {
@@ -25,11 +25,11 @@ namespace Melrivo.Core.Common
         public bool ProcessConsistency(Application application, ApplicationRev applicationRev, out RunConsistencyApplicationRev result)
         {
             result = new RunConsistencyApplicationRev();
-            result.State = RunConsistencyApplicationRevState.Ok;
+            result.State = RunConsistencyApplicationRevState.Correct;
             // A revision with no screens is reported at once and skips all the screen checks.
             if (applicationRev.ListScreenInAppRev.Count == 0)
             {
-                this.AddItemError(result, RunConsistencyCode.ApplicationRevMustHaveAtLeatOneScreen, null);
+                this.AddItemError(result, RunConsistencyCode.AnyScreenInApplicationRev, null);
                 return true;
             }
 
@@ -70,19 +70,19 @@ namespace Melrivo.Core.Common
         {
             if (null == screen.ScreenChain)
             {
-                this.AddItemError(result, RunConsistencyCode.ScreenFirstMustHaveScreenChain, screen);
+                this.AddItemError(result, RunConsistencyCode.Screen_Should_Have_ScreenChain, screen);
                 // Return here, because the checks below dereference ScreenChain.
                 return;
             }
             if (screen.ScreenChain.ListScreenChainCmd.Where(scc => ScreenChainCmdType.Prev == scc.ScreenChainCmdType).Count() > 0)
             {
-                this.AddItemError(result, RunConsistencyCode.ScreenFirstMustNotHavePrevCmd, screen);
+                this.AddItemError(result, RunConsistencyCode.FirstScreen_ShouldNot_Have_ScreenChain_Cmd_Prev, screen);
             }
             if (1 == applicationRev.ListScreenInAppRev.Count)
                 return;
             if (screen.ScreenChain.ListScreenChainCmd.Where(scc => ScreenChainCmdType.Next == scc.ScreenChainCmdType).Count() == 0)
             {
-                this.AddItemError(result, RunConsistencyCode.ScreenFirstMustHaveNextCmd, screen);
+                this.AddItemError(result, RunConsistencyCode.FirstScreen_Should_Have_ScreenChain_Cmd_Next, screen);
             }
         }
 
@@ -95,24 +95,24 @@ namespace Melrivo.Core.Common
                 return;
             if (screen.ScreenChain.ListScreenChainCmd.Where(scc => ScreenChainCmdType.Next == scc.ScreenChainCmdType).Count() > 0)
             {
-                this.AddItemError(result, RunConsistencyCode.ScreenLastMusNotHaveNextCmd, screen);
+                this.AddItemError(result, RunConsistencyCode.LastScreen_ShouldNot_Have_ScreenChain_Cmd_Next, screen);
             }
-            // The bar must have End or Quit, or the error is added.
+            // The bar must have End or Goto, or the error is added.
             if (screen.ScreenChain.ListScreenChainCmd.Where(scc => ScreenChainCmdType.End == scc.ScreenChainCmdType).Count() == 0 &&
-                screen.ScreenChain.ListScreenChainCmd.Where(scc => ScreenChainCmdType.Quit == scc.ScreenChainCmdType).Count() == 0)
+                screen.ScreenChain.ListScreenChainCmd.Where(scc => ScreenChainCmdType.Goto == scc.ScreenChainCmdType).Count() == 0)
             {
-                this.AddItemError(result, RunConsistencyCode.ScreenLastMustHaveAbortOrPauseCmd, screen);
+                this.AddItemError(result, RunConsistencyCode.LastScreen_Should_Have_ScreenChain_Cmd_End_Or_Goto, screen);
             }
         }
 
         /// <summary>
-        /// An empty screen is only a warning, but the warning still makes State Error.
+        /// An empty screen is only a warning, but the warning still makes State Wrong.
         /// </summary>
         private void ProcessConsistencyScreenContent(RunConsistencyApplicationRev result, Screen screen)
         {
             if (0 == screen.ListStepInScreen.Count)
             {
-                this.AddItemWarning(result, RunConsistencyCode.ScreenSHouldHaveAtLeastOneStep, screen, null);
+                this.AddItemWarning(result, RunConsistencyCode.Screen_Should_Have_OneStep_AtLeast, screen, null);
             }
 
             foreach (StepInScreen stepInScreen in screen.ListStepInScreen)
@@ -128,7 +128,7 @@ namespace Melrivo.Core.Common
             Step step = _prirevelReposit.BinMgr.FindStepById(stepInScreen.StepId);
             if (0 == step.ListUIComponentStepItemPlace.Count)
             {
-                this.AddItemWarning(result, RunConsistencyCode.ScreenStepShouldHaveOneItem, screen, step);
+                this.AddItemWarning(result, RunConsistencyCode.Step_Should_Have_OneComponent_AtLeast, screen, step);
             }
 
         }
@@ -138,11 +138,11 @@ namespace Melrivo.Core.Common
             RunConsistencyItem item = new RunConsistencyItem(RunConsistencyLevel.Error, code);
             item.Screen = screen;
             result.AddItem(item);
-            result.State = RunConsistencyApplicationRevState.Error;
+            result.State = RunConsistencyApplicationRevState.Wrong;
         }
 
         /// <summary>
-        /// A warning also sets State to Error, so warnings alone stop a revision from passing.
+        /// A warning also sets State to Wrong, so warnings alone stop a revision from passing.
         /// </summary>
         private void AddItemWarning(RunConsistencyApplicationRev result, RunConsistencyCode code, Screen screen, Step step)
         {
@@ -150,7 +150,7 @@ namespace Melrivo.Core.Common
             item.Screen = screen;
             item.Step = step;
             result.AddItem(item);
-            result.State = RunConsistencyApplicationRevState.Error;
+            result.State = RunConsistencyApplicationRevState.Wrong;
         }
 
         private void AddItemError(RunConsistencyApplicationRev result, RunConsistencyCode code, Screen screen, Step step)
@@ -159,7 +159,7 @@ namespace Melrivo.Core.Common
             item.Screen = screen;
             item.Step = step;
             result.AddItem(item);
-            result.State = RunConsistencyApplicationRevState.Error;
+            result.State = RunConsistencyApplicationRevState.Wrong;
         }
     }
 }

@@ -35,11 +35,11 @@ namespace Melrivo.Core.Common
 
         private void CreateBuiltIn_ScreenModel_Standard()
         {
-            // Skip when a screen template named "Standard" is already stored.
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenModelByName(ScreenModelType.Standard.ToString())))
+            // Skip when a screen template named "BuiltIn_Standard" is already stored.
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenModelByName(ScreenModelType.BuiltIn_Standard.ToString())))
                 return;
             ScreenModel standardscreenmodel = new ScreenModel();
-            standardscreenmodel.Name = ScreenModelType.Standard.ToString();
+            standardscreenmodel.Name = ScreenModelType.BuiltIn_Standard.ToString();
             standardscreenmodel.SetIsBuiltIn();
             standardscreenmodel.UIContainer = new UIDockPanel();
             standardscreenmodel.UIContainer.Name = "Root";
@@ -81,7 +81,7 @@ namespace Melrivo.Core.Common
             // the navigation bar into "Bottom". Renaming a panel without changing this place
             // breaks the match.
             standardscreenmodel.PlaceSteps = new ScreenItemPlace();
-            standardscreenmodel.PlaceSteps.ScreenItemType = ScreenItemType.Step;
+            standardscreenmodel.PlaceSteps.ScreenItemType = ScreenItemType.Steps;
             standardscreenmodel.PlaceSteps.PanelName = "Center";
             standardscreenmodel.PlaceScreenChain = new ScreenItemPlace();
             standardscreenmodel.PlaceScreenChain.ScreenItemType = ScreenItemType.ScreenChain;
@@ -91,14 +91,14 @@ namespace Melrivo.Core.Common
 
         private void CreateBuiltIn_ScreenChainModel_NextAbort()
         {
-            // Skip when a navigation bar named "NextAbort" is already stored.
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.NextAbort.ToString())))
+            // Skip when a navigation bar named "BuiltIn_NextAbort" is already stored.
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextAbort.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
             model.SetIsBuiltIn();
-            model.Name = ScreenChainModelType.NextAbort.ToString();
+            model.Name = ScreenChainModelType.BuiltIn_NextAbort.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Next;
             // TextCode is the caption key of the button. Commands are added in the order the
             // buttons should appear.
@@ -122,12 +122,12 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_ScreenChainModel_NextPauseAbort()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.NextPauseAbort.ToString())))
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextPauseAbort.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
-            model.Name = ScreenChainModelType.NextPauseAbort.ToString();
+            model.Name = ScreenChainModelType.BuiltIn_NextPauseAbort.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Next;
             cmdModel.TextCode = ">";
             model.ListScreenChainCmdModel.Add(cmdModel);
@@ -161,12 +161,12 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_ScreenChainModel_PrevEnd()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.PrevEnd.ToString())))
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevEnd.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
-            model.Name = ScreenChainModelType.PrevEnd.ToString();
+            model.Name = ScreenChainModelType.BuiltIn_PrevEnd.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Prev;
             cmdModel.TextCode = "<";
             model.ListScreenChainCmdModel.Add(cmdModel);
@@ -189,12 +189,12 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_ScreenChainModel_PrevNextAbort()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.PrevNextAbort.ToString())))
+            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevNextAbort.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
-            model.Name = ScreenChainModelType.PrevNextAbort.ToString();
+            model.Name = ScreenChainModelType.BuiltIn_PrevNextAbort.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Prev;
             cmdModel.TextCode = "<";
             model.ListScreenChainCmdModel.Add(cmdModel);
@@ -222,10 +222,10 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_StepModel_Default()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.Default.ToString())))
+            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_Default.ToString())))
                 return;
             StepModel stepmodel = new StepModel();
-            stepmodel.Name = StepModelType.Default.ToString();
+            stepmodel.Name = StepModelType.BuiltIn_Default.ToString();
             UIStackPanel container = new UIStackPanel();
             container.Name = "Root";
             container.Orientation = UIOrientation.Vertical;
@@ -243,10 +243,10 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_StepModel_2Col_Left_SmallRight()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.Col2_Left_SmallRight.ToString())))
+            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_2Col_Left_SmallRight.ToString())))
                 return;
             StepModel stepmodel = new StepModel();
-            stepmodel.Name = StepModelType.Col2_Left_SmallRight.ToString();
+            stepmodel.Name = StepModelType.BuiltIn_2Col_Left_SmallRight.ToString();
             UIGrid2Col1Line container = new UIGrid2Col1Line();
             container.Name = "Root";
             stepmodel.UIContainer = container;

@@ -1,7 +1,5 @@
 using Melrivo.DataModel;
-using Melrivo.DataModel.Standard;
 using Melrivo.Reposit.Contract;
-using Melrivo.Reposit.Contract.SettingsMgrRepoCtrt;
 
 namespace Melrivo.Core.Common
 {

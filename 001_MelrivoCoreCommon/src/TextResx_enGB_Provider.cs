@@ -17,43 +17,43 @@ namespace Melrivo.Core.Common
             {
                 return "Confirmation";
             }
-            else if (textCode.Equals(SystemTextCode.MessExitApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftText.ToString()))
             {
                 return "Do you really want to exit?";
             }
-            else if (textCode.Equals(SystemTextCode.MessExitTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftTitle.ToString()))
             {
                 return "Confirmation";
             }
-            else if (textCode.Equals(SystemTextCode.MessExitWhileRunningApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftButAppliRunningText.ToString()))
             {
                 return "An application is still running, Do you really want to abort the execution and exit?";
             }
-            else if (textCode.Equals(SystemTextCode.MessRunAppInputWindowTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameTitle.ToString()))
             {
                 return "Input";
             }
-            else if (textCode.Equals(SystemTextCode.MessRunAppInputWindowInputTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameText.ToString()))
             {
                 return "Name of the application:";
             }
-            else if (textCode.Equals(SystemTextCode.MessRunAbortApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionAbortExecutionApplicationText.ToString()))
             {
                 return "Do you really want to abort the execution of the application?";
             }
-            else if (textCode.Equals(SystemTextCode.MessRunAbortAppTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionAbortExecutionApplicationTitle.ToString()))
             {
                 return "Confirmation";
             }
-            else if (textCode.Equals(SystemTextCode.MessReRunPauseCurrApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionPauseExecutionApplicationText.ToString()))
             {
                 return "Do you really want to pause the execution of the application?";
             }
-            else if (textCode.Equals(SystemTextCode.MessReRunPauseCurrAppTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionPauseExecutionApplicationTitle.ToString()))
             {
                 return "Confirmation";
             }
-            else if (textCode.Equals(SystemTextCode.MessRunConsistencyErrorTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxErrorTitle.ToString()))
             {
                 return "Error";
             }

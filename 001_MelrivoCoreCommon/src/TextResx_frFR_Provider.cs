@@ -16,25 +16,25 @@ namespace Melrivo.Core.Common
             // provider so the two stay in step.
             if (textCode.Equals(SystemTextCode.MessSavesuccessful.ToString()))
                 return "Confirmation"; 
-            else if (textCode.Equals(SystemTextCode.MessExitApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftText.ToString()))
                 return "VOulez-vous vraiment quitter l'application?";
-            else if (textCode.Equals(SystemTextCode.MessExitTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftTitle.ToString()))
                 return "Confirmation"; 
-            else if (textCode.Equals(SystemTextCode.MessExitWhileRunningApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftButAppliRunningText.ToString()))
                 return "Une application est en cours d'exécution, voulez-vous vraiment abandonner et quitter?";
-            else if (textCode.Equals(SystemTextCode.MessRunAppInputWindowTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameTitle.ToString()))
                 return "Entrée";
-                else if (textCode.Equals(SystemTextCode.MessRunAppInputWindowInputTitle.ToString()))
+                else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameText.ToString()))
                 return "Nom de l'application:";
-                else if (textCode.Equals(SystemTextCode.MessRunAbortApp.ToString()))
+                else if (textCode.Equals(SystemTextCode.DlgBoxQuestionAbortExecutionApplicationText.ToString()))
                 return "Voulez-vous vraiment abandonner l'exécution de l'application?";
-            else if (textCode.Equals(SystemTextCode.MessRunAbortAppTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionAbortExecutionApplicationTitle.ToString()))
                 return "Confirmation"; 
-            else if (textCode.Equals(SystemTextCode.MessReRunPauseCurrApp.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionPauseExecutionApplicationText.ToString()))
                 return "Voulez-vous vraiment mettre en pause l'exécution de l'application?";
-            else if (textCode.Equals(SystemTextCode.MessReRunPauseCurrAppTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxQuestionPauseExecutionApplicationTitle.ToString()))
                 return "Confirmation"; 
-            else if (textCode.Equals(SystemTextCode.MessRunConsistencyErrorTitle.ToString()))
+            else if (textCode.Equals(SystemTextCode.DlgBoxErrorTitle.ToString()))
                 return "Erreur";
 
             // An unknown code returns a placeholder that includes the code instead of throwing.

@@ -23,6 +23,7 @@ namespace Melrivo.DataModel
             , DlgBoxQuestionAbortExecutionApplicationTitle, DlgBoxQuestionAbortExecutionApplicationText
             , DlgBoxQuestionPauseExecutionApplicationTitle, DlgBoxQuestionPauseExecutionApplicationText
             , DlgBoxErrorTitle
+            , MessSavesuccessful
             , ErrProjectMissing 
             , ErrApplicationNameIsNullOrWhiteSpace, ErrApplicationNameIsAlreadyUsed
             , ErrScreenNameIsNullOrWhiteSpace, ErrScreenNameIsAlreadyUsed

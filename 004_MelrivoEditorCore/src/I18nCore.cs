@@ -188,7 +188,7 @@ namespace Melrivo.Editor.Core
             translatedTextCode = null;
 
             // Attention, textCode must be a windows string format Ex: This_Is_My_TextCode
-            if (!_helper.CreateTextCode(application, textCode_Text, ref textCode)) return false;
+            if (!_helper.CreateTextCode(application, textCode_Text, out textCode)) return false;
 
             // Add translated text to the LanguageCode given
             _helper.CreateTranslatedTextCode(application, langTranslatedTextCode, textCode, translatedText_Text, out translatedTextCode);

@@ -54,14 +54,14 @@ namespace Melrivo.Editor.Core
 
     public SearchResultInUIComponents SearchInUIComponentTextCode(Application application, TextCode textCode)
     {
-      var sp = new SearchParam(SearchType.TextCode, textCode);
+      var sp = new SearchParam(SearchType.TextCodeUse, textCode);
       // Both searches pass the same matcher, which picks its branch from the SearchType stored in
       // the SearchParam.
       return SearchMgr.SearchInUIComponents.SearchMatching(application, "ComponentsUsingTextCode", sp, IsUIComponentMatching);
     }
     public SearchResultInUIComponents SearchInUIComponentData(Application application, DataBase data)
     {
-      var sp = new SearchParam(SearchType.Data, data);
+      var sp = new SearchParam(SearchType.DataUse, data);
       return SearchMgr.SearchInUIComponents.SearchMatching(application, "ComponentsUsingData", sp, IsUIComponentMatching);
     }
 
@@ -69,17 +69,17 @@ namespace Melrivo.Editor.Core
     {
       // The step, screen and chain model defaults are looked up by the enum member's name, so
       // renaming a member changes which stored model is found.
-      var stepModel = _prirevelReposit.ModelsMgr.FindStepModelByName(DataModelDef.StepModelType.Simple.ToString());
+      var stepModel = _prirevelReposit.ModelsMgr.FindStepModelByName(DataModelDef.StepModelType.BuiltIn_Default.ToString());
       return stepModel;
     }
     public ScreenModel GetDefaultScreenModel()
     {
-      var stepModel = _prirevelReposit.ModelsMgr.FindScreenModelByName(DataModelDef.ScreenModelType.Simple.ToString());
+      var stepModel = _prirevelReposit.ModelsMgr.FindScreenModelByName(DataModelDef.ScreenModelType.BuiltIn_Standard.ToString());
       return stepModel;
     }
     public ScreenChainModel GetDefaultScreenChainModel()
     {
-      var stepModel = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(DataModelDef.ScreenChainModelType.LinearFourSteps.ToString());
+      var stepModel = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(DataModelDef.ScreenChainModelType.BuiltIn_PrevNextAbort.ToString());
       return stepModel;
     }
 
@@ -107,19 +107,19 @@ namespace Melrivo.Editor.Core
 
       if (_currProject == null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrPrjNotSet.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrProjectMissing.ToString());
         return false;
       }
 
       if (string.IsNullOrWhiteSpace(appName))
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrEmptyAppName.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrApplicationNameIsNullOrWhiteSpace.ToString());
         return false;
       }
       var appNameFound = _prirevelReposit.EditMgr.FindEditApplicationByName(_currProject, appName);
       if (appNameFound != null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrAppNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrApplicationNameIsAlreadyUsed.ToString());
         return false;
       }
 
@@ -127,7 +127,7 @@ namespace Melrivo.Editor.Core
       // a blank name.
       if (!_builderHelper.CreateEditApplication(_currProject, appName, out editApp, out editAppRev))
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrEmptyAppName.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrApplicationNameIsNullOrWhiteSpace.ToString());
         return false;
       }
 
@@ -267,13 +267,13 @@ namespace Melrivo.Editor.Core
 
       if (_currProject == null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrPrjNotSet.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrProjectMissing.ToString());
         return false;
       }
 
       if (string.IsNullOrWhiteSpace(screenName))
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrEmptyScreenName.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrScreenNameIsNullOrWhiteSpace.ToString());
         return false;
       }
 
@@ -281,14 +281,14 @@ namespace Melrivo.Editor.Core
       var screenFound = _prirevelReposit.BinMgr.FindScreenByName(application, screenName);
       if (screenFound != null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrScreenNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrScreenNameIsAlreadyUsed.ToString());
         return false;
       }
 
       //  Screen order in app rev
       var order = applicationRev.ListScreenInAppRev.Count;
 
-      var r = _builderHelper.CreateScreen(application, applicationRev, screenModel, screenName, order, ref screen, ref screenInAppRev);
+      var r = _builderHelper.CreateScreen(application, applicationRev, screenModel, screenName, order, out screen, out screenInAppRev);
       return r;
     }
 
@@ -367,13 +367,13 @@ namespace Melrivo.Editor.Core
 
       if (_currProject == null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrPrjNotSet.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrProjectMissing.ToString());
         return false;
       }
 
       if (string.IsNullOrWhiteSpace(stepName))
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrEmptyStepNameInStep.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsNullOrWhiteSpace.ToString());
         return false;
       }
 
@@ -381,7 +381,7 @@ namespace Melrivo.Editor.Core
       var stepFound = _prirevelReposit.BinMgr.FindStepByName(screenParent, stepName);
       if (stepFound != null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsAlreadyUsed.ToString());
         return false;
       }
 
@@ -392,7 +392,7 @@ namespace Melrivo.Editor.Core
       // Any save failure is reported with the name-already-used error code.
       if (!_prirevelReposit.EditMgr.SaveStep(step))
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsAlreadyUsed.ToString());
         return false;
       }
 
@@ -459,18 +459,18 @@ namespace Melrivo.Editor.Core
 
       if (_currProject == null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrPrjNotSet.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrProjectMissing.ToString());
         return false;
       }
       if (string.IsNullOrWhiteSpace(componentName))
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrEmptyStepNameInStep.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsNullOrWhiteSpace.ToString());
         return false;
       }
       var componentFound = _prirevelReposit.BinMgr.FindComponentInStepByName(step, componentName);
       if (componentFound != null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsAlreadyUsed.ToString());
         return false;
       }
 
@@ -479,27 +479,27 @@ namespace Melrivo.Editor.Core
       UIComponentBase component = null;
       // Only these four component types are supported. Any other type leaves the component null
       // and is rejected below.
-      if (componentType == ComponentType.UILabel)
+      if (componentType == ComponentType.Label)
       {
         component = new UILabel(componentName);
         (component as UILabel).Name=componentName;
       }
-      if (componentType == ComponentType.UIComboBox)
+      if (componentType == ComponentType.Combobox)
       {
         component = new UIComboBox(componentName);
       }
-      if (componentType == ComponentType.UIRadioButton)
+      if (componentType == ComponentType.RadioButton)
       {
         component = new UIRadioButton(componentName);
       }
-      if (componentType == ComponentType.UITextBox)
+      if (componentType == ComponentType.TextBox)
       {
         component = new UITextBox(componentName);
       }
 
       if (component == null)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsAlreadyUsed.ToString());
         return false;
       }
 
@@ -507,7 +507,7 @@ namespace Melrivo.Editor.Core
       var r = _builderHelper.AddComponentToStep(step, stepModelParent, component, stepItemPlace.PanelName);
       if (!r)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsAlreadyUsed.ToString());
         return false;
       }
       // The placement is found again by component name, which relies on component names being
@@ -517,7 +517,7 @@ namespace Melrivo.Editor.Core
       var resSave = _prirevelReposit.BinMgr.UpdateStep(step);
       if (!resSave)
       {
-        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameAlreadyUsed.ToString());
+        error = new ErrorEditor(DataModelDef.SystemTextCode.ErrStepNameIsAlreadyUsed.ToString());
         return false;
       }
 
@@ -673,8 +673,8 @@ namespace Melrivo.Editor.Core
 
     private bool IsUIComponentMatching(SearchParam searchParam, UIComponentBase component)
     {
-      if (searchParam.SearchType == SearchType.TextCode) return IsUIComponentMatchingTextCode(searchParam, component);
-      if (searchParam.SearchType == SearchType.Data) return IsUIComponentMatchingData(searchParam, component);
+      if (searchParam.SearchType == SearchType.TextCodeUse) return IsUIComponentMatchingTextCode(searchParam, component);
+      if (searchParam.SearchType == SearchType.DataUse) return IsUIComponentMatchingData(searchParam, component);
       return false;
     }
     private bool IsUIComponentMatchingTextCode(SearchParam searchParam, UIComponentBase component)
@@ -683,7 +683,7 @@ namespace Melrivo.Editor.Core
       if (uiLabel != null)
       {
         // Only labels can match a text code. Every other component type returns false.
-        if (uiLabel.TextCodeId.Equals(searchParam.TextCode.Id)) return true;
+        if (searchParam.TextCode.Id.Equals(uiLabel.TextCodeId)) return true;
         return false;
       }
       return false;
@@ -701,7 +701,7 @@ namespace Melrivo.Editor.Core
         {
           // Only combo boxes bound to the searched data table match. Any other kind of data never
           // matches.
-          if (uiCombo.DataTableId.Equals(dataTable.Id))
+          if (dataTable.Id.Equals(uiCombo.DataTableId))
           {
             return true;
           }

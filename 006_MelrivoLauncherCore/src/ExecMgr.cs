@@ -60,7 +60,7 @@ namespace Melrivo.Launcher.Core
         {
             _exeRunEpoch.DTEnd = DateTime.Now;
             _exeApplicationRev.DTEnd = _exeRunEpoch.DTEnd;
-            _exeApplicationRev.Termination = ExeApplicationTermination.Execution_OK;
+            _exeApplicationRev.Termination = ExeApplicationTermination.Normal;
 
             // The epoch is saved before the run.
             _prirevelReposit.ExecResult.UpdateExeRunEpoch(_exeRunEpoch);
@@ -71,7 +71,7 @@ namespace Melrivo.Launcher.Core
         {
             _exeRunEpoch.DTEnd = DateTime.Now;
             _exeApplicationRev.DTEnd = _exeRunEpoch.DTEnd;
-            _exeApplicationRev.Termination = ExeApplicationTermination.Execution_Aborted;
+            _exeApplicationRev.Termination = ExeApplicationTermination.Abort;
 
             _prirevelReposit.ExecResult.UpdateExeRunEpoch(_exeRunEpoch);
             _prirevelReposit.ExecResult.UpdateExeApplicationRev(_exeApplicationRev);
@@ -81,7 +81,7 @@ namespace Melrivo.Launcher.Core
         {
             _exeRunEpoch.DTEnd = DateTime.Now;
             _exeApplicationRev.DTEnd = _exeRunEpoch.DTEnd;
-            _exeApplicationRev.Termination = ExeApplicationTermination.Execution_Paused_By_User;
+            _exeApplicationRev.Termination = ExeApplicationTermination.Pause;
 
             _prirevelReposit.ExecResult.UpdateExeRunEpoch(_exeRunEpoch);
             _prirevelReposit.ExecResult.UpdateExeApplicationRev(_exeApplicationRev);

@@ -506,11 +506,11 @@ namespace Melrivo.Launcher.Core
 			//This is NOT SCREEN_ChainCMD to CmdParams system
 			_execMgr.ActionScreenChainCmdFired(runStageCtx.LinkToExeScreenChainCmd);
 
-			if (runStageCtx.LinkToExeScreenChainCmd.ExeScreenChainCmd.ScreenChainCmdType.Equals(ScreenChainCmdType.NextScreen))
+			if (runStageCtx.LinkToExeScreenChainCmd.ExeScreenChainCmd.ScreenChainCmdType.Equals(ScreenChainCmdType.Next))
 			{
 				return new RunStageCtx(RunStage.SelectNextScreen);
 			}
-			else if (runStageCtx.LinkToExeScreenChainCmd.ExeScreenChainCmd.ScreenChainCmdType.Equals(ScreenChainCmdType.PrevScreen))
+			else if (runStageCtx.LinkToExeScreenChainCmd.ExeScreenChainCmd.ScreenChainCmdType.Equals(ScreenChainCmdType.Prev))
 			{
 				return new RunStageCtx(RunStage.SelectPrevScreen);
 			}
@@ -522,7 +522,7 @@ namespace Melrivo.Launcher.Core
 			{
 				return new RunStageCtx(RunStage.PauseProcess);
 			}
-			else if (runStageCtx.LinkToExeScreenChainCmd.ExeScreenChainCmd.ScreenChainCmdType.Equals(ScreenChainCmdType.EndProcess))
+			else if (runStageCtx.LinkToExeScreenChainCmd.ExeScreenChainCmd.ScreenChainCmdType.Equals(ScreenChainCmdType.End))
 			{
 				return new RunStageCtx(RunStage.EndProcess);
 			}
@@ -542,8 +542,8 @@ namespace Melrivo.Launcher.Core
 			DialogBoxDesc dialogBoxDesc = new DialogBoxDesc
 			{
 				DialogBoxType = DialogBoxType.AbortRequestExeApplicationRev,
-				Title = _mainResxProvider.GetText(DataModelDef.SystemTextCode.Abort.ToString()),
-				Text = _mainResxProvider.GetText(DataModelDef.SystemTextCode.Confirm_Abort.ToString())
+				Title = _mainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxQuestionAbortExecutionApplicationTitle.ToString()),
+				Text = _mainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxQuestionAbortExecutionApplicationText.ToString())
 			};
 			ActionDisplayDlgBox(dialogBoxDesc);
 			// Returns the current stage (AbortProcess), which the loop runs again until the
@@ -572,8 +572,8 @@ namespace Melrivo.Launcher.Core
 			DialogBoxDesc dialogBoxDesc = new DialogBoxDesc
 			{
 				DialogBoxType = DialogBoxType.PauseRequestExeApplicationRev,
-				Title = _mainResxProvider.GetText(DataModelDef.SystemTextCode.Pause.ToString()),
-				Text = _mainResxProvider.GetText(DataModelDef.SystemTextCode.Confirm_Pause.ToString())
+				Title = _mainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxQuestionPauseExecutionApplicationTitle.ToString()),
+				Text = _mainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxQuestionPauseExecutionApplicationText.ToString())
 			};
 			ActionDisplayDlgBox(dialogBoxDesc);
 			// Returns PauseProcess again, with the same repeat as in DoAbortProcess.

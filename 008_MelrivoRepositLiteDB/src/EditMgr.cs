@@ -91,7 +91,7 @@ namespace Melrivo.Reposit.LiteDB
             EditApplication ret = null;
             // Scans every edit application in the store and looks up each one's application. There
             // is no early exit, so when several match, the last one visited is returned.
-            _coreSystem.DBEngine.Query<EditApplication>().ForEach(ea =>
+            _coreSystem.DBEngine.Query<EditApplication>().ToList().ForEach(ea =>
             {
                 Application app = FindApplicationById(ea.ApplicationId);
                 // Exact, case-sensitive name comparison, unlike the screen and step lookups below.

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Melrivo.DataModel;
-using Melrivo.DataModel.DataModelDef;
+using static Melrivo.DataModel.DataModelDef;
 using Melrivo.Reposit.Contract;
 
 namespace Melrivo.Core.Common.DEV
@@ -54,13 +54,13 @@ namespace Melrivo.Core.Common.DEV
         {
             CreateApplicationData(application);
             // screen models
-            ScreenModel screenModelStd = _prirevelReposit.ModelsMgr.FindScreenModelByName(ScreenModelType.Screen.ToString());
+            ScreenModel screenModelStd = _prirevelReposit.ModelsMgr.FindScreenModelByName(ScreenModelType.BuiltIn_Standard.ToString());
             // screen chain models
-            ScreenChainModel screenChainModelStart = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.Start.ToString());
-            ScreenChainModel screenChainModelCentral = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.Central.ToString());
-            ScreenChainModel screenChainModelEndSuccess = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.EndSuccess.ToString());
+            ScreenChainModel screenChainModelStart = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextAbort.ToString());
+            ScreenChainModel screenChainModelCentral = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevNextAbort.ToString());
+            ScreenChainModel screenChainModelEndSuccess = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevEnd.ToString());
             // step models
-            StepModel stepModelGrid2Col1Line = _prirevelReposit.ModelsMgr.FindStepModelByName(StepModelType.Grid2Col1Line.ToString());
+            StepModel stepModelGrid2Col1Line = _prirevelReposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_2Col_Left_SmallRight.ToString());
 
             // Text codes must exist before the screens are built, because the labels look up their
             // text code ids by name.

@@ -510,10 +510,10 @@ namespace Melrivo.Editor.ViewModels
 
             // Each choice carries its ComponentType in Object; the cast below relies on that.
             var listItems = new List<DlgComboChoiceItem>();
-            listItems.Add(new DlgComboChoiceItem("Label", ComponentType.UILabel));
-            listItems.Add(new DlgComboChoiceItem("TextBox", ComponentType.UITextBox));
-            listItems.Add(new DlgComboChoiceItem("RadioButton", ComponentType.UIRadioButton));
-            listItems.Add(new DlgComboChoiceItem("Combobox", ComponentType.UIComboBox));
+            listItems.Add(new DlgComboChoiceItem("Label", ComponentType.Label));
+            listItems.Add(new DlgComboChoiceItem("TextBox", ComponentType.TextBox));
+            listItems.Add(new DlgComboChoiceItem("RadioButton", ComponentType.RadioButton));
+            listItems.Add(new DlgComboChoiceItem("Combobox", ComponentType.Combobox));
             DlgComboChoiceItem item;
             if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the type", listItems, null, out item) != CommonDlgResult.ButtonValid)
                 return;
