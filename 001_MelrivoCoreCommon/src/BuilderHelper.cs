@@ -615,7 +615,7 @@ namespace Melrivo.Core.Common
                 {
                     // Only radio buttons registered in the step are searched, not the whole layout
                     // tree.
-                    if (uiRB.GroupName.Equals(groupName, StringComparison.InvariantCultureIgnoreCase))
+                    if (string.Equals(uiRB.GroupName, groupName, StringComparison.InvariantCultureIgnoreCase))
                         list.Add(uiRB);
                 }
             }

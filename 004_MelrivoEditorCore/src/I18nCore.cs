@@ -63,8 +63,8 @@ namespace Melrivo.Editor.Core
             // With a single language there is nothing to switch, so true is returned unchanged.
             if (application.I18nMgr.ListLanguageCodeId.Count() == 1) return true;
 
-            // This only sets the id on the in-memory application; it is not persisted here.
             application.I18nMgr.DefaultLanguageCodeId = languageCode.Id;
+            _prirevelReposit.BinMgr.UpdateApplication(application);
             return true;
         }
 
@@ -267,7 +267,8 @@ namespace Melrivo.Editor.Core
             // langTranslatedTextCode is the LangTranslatedTextCode that we want to find how many TranslatedTextCode's are missing since it was created
             if (langTranslatedTextCode.LanguageCodeId.Equals(_application.I18nMgr.DefaultLanguageCodeId)) return 0;
 
-            var ltTextCode = _prirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(_application, languageCode);
+            var defaultLanguageCode = _prirevelReposit.SettingsMgr.FindLanguageCodeById(_application.I18nMgr.DefaultLanguageCodeId);
+            var ltTextCode = _prirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(_application, defaultLanguageCode);
             // The count is the difference in list sizes, e.g. 10 default entries and 7 here gives
             // 3; it does not compare which codes are present.
             return ltTextCode.ListTranslatedTextCodeId.Count() - langTranslatedTextCode.ListTranslatedTextCodeId.Count();

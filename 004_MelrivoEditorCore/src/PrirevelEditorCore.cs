@@ -388,6 +388,10 @@ namespace Melrivo.Editor.Core
       step = new Step();
       step.ApplicationId = application.Id;
       step.Name = stepName;
+      // A step is saved with the default step model and its container, as BuilderHelper.CreateStep does.
+      var stepModel = GetDefaultStepModel();
+      step.StepModelId = stepModel.Id;
+      step.UIContainer = _builderHelper.CloneUIContainer(stepModel.UIContainer);
 
       // Any save failure is reported with the name-already-used error code.
       if (!_prirevelReposit.EditMgr.SaveStep(step))

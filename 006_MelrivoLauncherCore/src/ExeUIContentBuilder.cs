@@ -212,6 +212,8 @@ namespace Melrivo.Launcher.Core
             exeUIComboBox.ExportIt = uiComboBox.ExportIt;
             
             DataTable dataTable = _prirevelReposit.BinMgr.FindDataById(_application, uiComboBox.DataTableId) as DataTable;
+            // A combo box whose data table is not chosen yet runs with no item.
+            if (dataTable == null) return exeUIComboBox;
             foreach(String rowId in dataTable.ListRowId)
             {
                 DataTableRow row = _prirevelReposit.BinMgr.FindDataTableRowById(_application, dataTable.Id, rowId);

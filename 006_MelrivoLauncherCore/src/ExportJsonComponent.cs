@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Melrivo.Reposit.Contract;
 using Melrivo.DataModel;
 using Newtonsoft.Json;
@@ -6,7 +8,7 @@ using Newtonsoft.Json;
 namespace Melrivo.Launcher.Core
 {
     /// <summary>
-    /// Writes a step's components as JSON; only leaf components are supported.
+    /// Writes a step's components as JSON, containers with their children.
     /// </summary>
     public class ExportJsonComponent
     {
@@ -20,8 +22,7 @@ namespace Melrivo.Launcher.Core
                 return;
             }
 
-            // Anything that is not a leaf is treated as a container, and containers throw below,
-            // so a step whose root is a container stops the whole JSON export.
+            // Anything that is not a leaf is treated as a container, written with its children.
             BuildExeUIContainer(writer, exeUIComponent as ExeUIContainerBase);
         }
 
@@ -61,9 +62,34 @@ namespace Melrivo.Launcher.Core
 
         }
 
+        /// <summary>
+        /// A container becomes one object wrapping a single property named after its type, with
+        /// its children, in slot order, in ListExeUIComponent; empty slots are left out.
+        /// </summary>
         private void BuildExeUIContainer(JsonWriter writer, ExeUIContainerBase exeUIContainer)
         {
-            throw new Exception("Not implemented!");
+            List<ExeUIComponentBase> listChild = new List<ExeUIComponentBase>();
+            if (exeUIContainer is ExeUIStackPanel exeUIStackPanel)
+                listChild.AddRange(exeUIStackPanel.ListUIComponent);
+            else if (exeUIContainer is ExeUIDockPanel exeUIDockPanel)
+                listChild.AddRange(new[] { exeUIDockPanel.UIComponentTop, exeUIDockPanel.UIComponentBottom, exeUIDockPanel.UIComponentLeft, exeUIDockPanel.UIComponentRight, exeUIDockPanel.UIComponentCenter });
+            else if (exeUIContainer is ExeUIGrid2Col1Line exeUIGrid2Col1Line)
+                listChild.AddRange(new[] { exeUIGrid2Col1Line.UIComponentLeft, exeUIGrid2Col1Line.UIComponentRight });
+
+            writer.WriteStartObject();
+            writer.WritePropertyName(exeUIContainer.GetType().Name);
+            writer.WriteStartObject();
+            writer.WritePropertyName("Id");
+            writer.WriteValue(exeUIContainer.Id);
+            writer.WritePropertyName("Name");
+            writer.WriteValue(exeUIContainer.Name);
+            writer.WritePropertyName("ListExeUIComponent");
+            writer.WriteStartArray();
+            foreach (ExeUIComponentBase child in listChild.Where(c => c != null))
+                BuildExeUIComponent(writer, child);
+            writer.WriteEndArray();
+            writer.WriteEndObject();
+            writer.WriteEndObject();
         }
 
         private void BuildExeUILabel(JsonWriter writer, ExeUILabel exeUILabel)

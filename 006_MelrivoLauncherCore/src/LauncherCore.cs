@@ -259,7 +259,7 @@ namespace Melrivo.Launcher.Core
 		/// <returns>false, if not other step required</returns>
 		private bool ExecNextRunStage(RunStageCtxBase runStageCtx, out RunStageCtxBase runStageCtxNext)
 		{
-			// Recorded before dispatch so Abort and Pause handlers can return their own stage.
+			// Recorded before dispatch so callers can read the stage being run.
 			_currRunStage = runStageCtx.Stage;
 			runStageCtxNext = null;
 			switch (_currRunStage)
@@ -546,9 +546,8 @@ namespace Melrivo.Launcher.Core
 				Text = _mainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxQuestionAbortExecutionApplicationText.ToString())
 			};
 			ActionDisplayDlgBox(dialogBoxDesc);
-			// Returns the current stage (AbortProcess), which the loop runs again until the
-			// 1000-stage limit throws; the dialog answer arrives via DialogBoxExecuted.
-			return new RunStageCtx(this._currRunStage);
+			// The dialog answer arrives via DialogBoxExecuted, which runs the next stages itself.
+			return new RunStageCtx(RunStage.NoMoreStageForNow);
 		}
 		private RunStageCtx DoAbortProcessConfirmed()
 		{
@@ -576,8 +575,8 @@ namespace Melrivo.Launcher.Core
 				Text = _mainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxQuestionPauseExecutionApplicationText.ToString())
 			};
 			ActionDisplayDlgBox(dialogBoxDesc);
-			// Returns PauseProcess again, with the same repeat as in DoAbortProcess.
-			return new RunStageCtx(_currRunStage);
+			// As in DoAbortProcess, the answer comes back through DialogBoxExecuted.
+			return new RunStageCtx(RunStage.NoMoreStageForNow);
 		}
 		private RunStageCtx DoPauseProcessConfirmed()
 		{

@@ -306,25 +306,30 @@ namespace Melrivo.Reposit.InMemory
             return true;
         }
         /// <summary>
-        /// Removes the revisions and data listed on the application, looking each one up by id.
+        /// Removes the revisions and data listed on the application, looking each one up by id,
+        /// then the application itself.
         /// </summary>
         public bool RemoveApplication(Application application)
         {
             foreach (var appRevId in application.ListApplicationRevId)
             {
                 var appRev = FindApplicationRevById(appRevId);
-                RemoveApplicationRev(appRev);
+                // A revision already removed with its edit revision is no longer found.
+                if (appRev != null)
+                    RemoveApplicationRev(appRev);
             }
             foreach (var dataId in application.ListDataId)
             {
                 var data = FindDataById(application, dataId);
                 RemoveData(data);
             }
+            _listApplication.Remove(application);
 
             return true;
         }
         /// <summary>
-        /// Removes the screens of the revision, and through RemoveScreen their steps.
+        /// Removes the screens of the revision, and through RemoveScreen their steps, then the
+        /// revision itself.
         /// </summary>
         public bool RemoveApplicationRev(ApplicationRev appRev)
         {
@@ -332,6 +337,7 @@ namespace Melrivo.Reposit.InMemory
             {
                 RemoveScreen(screenInAppRev.ScreenId);
             }
+            _listApplicationRev.Remove(appRev);
 
             return true;
         }

@@ -160,7 +160,7 @@ namespace Melrivo.Reposit.LiteDB
         }
         public TextCode FindTextCodeByTextCode(Application application, string textCode)
         {
-            return _coreSystem.DBEngine.Query<TextCode>().Where(scm => scm.Code.Equals(textCode)).FirstOrDefault();
+            return _coreSystem.DBEngine.Query<TextCode>().Where(scm => scm.ApplicationId.Equals(application.Id) && scm.Code.Equals(textCode)).FirstOrDefault();
         }
         public TranslatedTextCode FindTranslatedTextByTextCodeAndLangCode(Application application, string textCodeId, LanguageCode languageCode)
         {
@@ -271,7 +271,8 @@ namespace Melrivo.Reposit.LiteDB
         {
             try
             {
-                return _coreSystem.DBEngine.Delete<DataBase>(data.Id);
+                if (data is DataValueBase) return _coreSystem.DBEngine.Delete<DataValueBase>(data.Id);
+                return _coreSystem.DBEngine.Delete<DataObjectBase>(data.Id);
             }
             catch
             {

@@ -24,14 +24,13 @@ namespace Melrivo.Reposit.LiteDB
             return query.Where(earre => earre.Id.Equals(id)).FirstOrDefault();
         }
         /// <summary>
-        /// Despite the name, nothing here sorts by DTBegin: this returns the first match the query
-        /// yields for the given rev id, which is not necessarily the latest run.
+        /// Sorted ascending by DTBegin, so the last match is the latest run epoch of the rev.
         /// </summary>
         public ExeApplicationRevRunEpoch FindLastExeRunEpochOfExeApplicationRevByDTBegin(string id)
         {
             var query = _coreSystem.DBEngine.Query<ExeApplicationRevRunEpoch>();
             return query.Where(r => r.ExeApplicationRevId.Equals(id))
-                        .FirstOrDefault();
+                        .ToEnumerable().OrderBy(r => r.DTBegin).LastOrDefault();
         }
 
         public ExeScreen FindExeScreenById(string id)
@@ -59,11 +58,11 @@ namespace Melrivo.Reposit.LiteDB
         }
         /// <summary>
         /// Loads every screen into memory before sorting and filtering. Sorting is ascending and
-        /// FirstOrDefault is taken, so this returns the earliest screen of the run, not the last.
+        /// LastOrDefault is taken, so this returns the latest screen of the run.
         /// </summary>
         public ExeScreen FindLastExeScreenByDTBegin(string exeRunEpochId)
         {
-            return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(s => s.ExeRunEpochId.Equals(exeRunEpochId)).FirstOrDefault();
+            return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(s => s.ExeRunEpochId.Equals(exeRunEpochId)).LastOrDefault();
         }
         /// <summary>
         /// Ascending sort plus LastOrDefault gives the screen with the latest DTBegin across all
@@ -79,13 +78,13 @@ namespace Melrivo.Reposit.LiteDB
         }
 
         /// <summary>
-        /// Ascending sort plus FirstOrDefault yields the earliest screen before exeScreen, not the
-        /// one right before it. The looked-up run epoch is never used.
+        /// Ascending sort plus LastOrDefault yields the screen right before exeScreen. The
+        /// looked-up run epoch is never used.
         /// </summary>
         public ExeScreen FindPrevExeScreenByDTBegin(ExeApplicationRev exeApplicationRev, ExeScreen exeScreen)
         {
             ExeApplicationRevRunEpoch PrevExeRunEpoch = _coreSystem.DBEngine.Query<ExeApplicationRevRunEpoch>().Where(e => e.Id.Equals(exeScreen.ExeRunEpochId)).FirstOrDefault();
-            return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(p => p.DTBegin < exeScreen.DTBegin && exeApplicationRev.ListExeRunEpochId.Contains(p.ExeRunEpochId)).FirstOrDefault();
+            return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(p => p.DTBegin < exeScreen.DTBegin && exeApplicationRev.ListExeRunEpochId.Contains(p.ExeRunEpochId)).LastOrDefault();
         }
 
         /// <summary>

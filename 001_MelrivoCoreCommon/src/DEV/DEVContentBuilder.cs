@@ -68,7 +68,7 @@ namespace Melrivo.Core.Common.DEV
             // Start screen is at position 0 and the second screen at position 1 within the
             // revision.
             CreateScreenStart(application, screenModelStd, screenChainModelStart, stepModelGrid2Col1Line, appRev);
-            CreateScreen2(application, screenModelStd, screenChainModelCentral, stepModelGrid2Col1Line, appRev);
+            CreateScreen2(application, screenModelStd, screenChainModelEndSuccess, stepModelGrid2Col1Line, appRev);
 
             return true;
         }
