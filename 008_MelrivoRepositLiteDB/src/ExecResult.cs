@@ -78,13 +78,14 @@ namespace Melrivo.Reposit.LiteDB
         }
 
         /// <summary>
-        /// Ascending sort plus LastOrDefault yields the screen right before exeScreen. The
-        /// looked-up run epoch is never used.
+        /// Ascending sort plus LastOrDefault yields the screen right before exeScreen. As in
+        /// FindPrevExeScreenSameScreen, the Id check leaves out exeScreen itself, whose stored
+        /// DTBegin is cut to the millisecond. The looked-up run epoch is never used.
         /// </summary>
         public ExeScreen FindPrevExeScreenByDTBegin(ExeApplicationRev exeApplicationRev, ExeScreen exeScreen)
         {
             ExeApplicationRevRunEpoch PrevExeRunEpoch = _coreSystem.DBEngine.Query<ExeApplicationRevRunEpoch>().Where(e => e.Id.Equals(exeScreen.ExeRunEpochId)).FirstOrDefault();
-            return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(p => p.DTBegin < exeScreen.DTBegin && exeApplicationRev.ListExeRunEpochId.Contains(p.ExeRunEpochId)).LastOrDefault();
+            return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(p => p.DTBegin < exeScreen.DTBegin && p.Id != exeScreen.Id && exeApplicationRev.ListExeRunEpochId.Contains(p.ExeRunEpochId)).LastOrDefault();
         }
 
         /// <summary>
