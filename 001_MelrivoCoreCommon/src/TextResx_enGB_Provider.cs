@@ -29,6 +29,18 @@ namespace Melrivo.Core.Common
             {
                 return "An application is still running, Do you really want to abort the execution and exit?";
             }
+            else if (textCode.Equals(SystemTextCode.DlgBoxExitSoftButAppliRunningTitle.ToString()))
+            {
+                return "Confirmation";
+            }
+            else if (textCode.Equals(SystemTextCode.LANGUAGECODE_SELECT_TITLE.ToString()))
+            {
+                return "Language";
+            }
+            else if (textCode.Equals(SystemTextCode.LANGUAGECODE_SELECT_QUESTION.ToString()))
+            {
+                return "Choose the language of the run:";
+            }
             else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameTitle.ToString()))
             {
                 return "Input";

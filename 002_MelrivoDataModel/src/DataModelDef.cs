@@ -24,6 +24,7 @@ namespace Melrivo.DataModel
             , DlgBoxQuestionPauseExecutionApplicationTitle, DlgBoxQuestionPauseExecutionApplicationText
             , DlgBoxErrorTitle
             , MessSavesuccessful
+            , LANGUAGECODE_SELECT_TITLE, LANGUAGECODE_SELECT_QUESTION
             , ErrProjectMissing 
             , ErrApplicationNameIsNullOrWhiteSpace, ErrApplicationNameIsAlreadyUsed
             , ErrScreenNameIsNullOrWhiteSpace, ErrScreenNameIsAlreadyUsed

@@ -5,6 +5,10 @@ using Melrivo.Reposit.Contract;
 using Melrivo.Reposit.InMemory;
 using Melrivo.Reposit.LiteDB;
 
+// LiteDB's shared BsonMapper is not safe to fill from parallel tests; the programs run one
+// store on one thread, and so do the tests.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Melrivo.Tests
 {
     /// <summary>

@@ -12,7 +12,7 @@ using Melrivo.Launcher.Core;
 using Melrivo.Reposit.Contract;
 using Melrivo.DataModel;
 
-using Melrivo.DataModel.DataModelDef;
+using static Melrivo.DataModel.DataModelDef;
 
 namespace Melrivo.Launcher.Controllers
 {
@@ -68,7 +68,7 @@ namespace Melrivo.Launcher.Controllers
         }
         /// <summary>
         /// Returns true when the app is shutting down and false when the user cancels; any stage
-        /// other than ExecutionIsFinished counts as a run in progress.
+        /// other than Ready counts as a run in progress.
         /// </summary>
         public bool RequestCloseApp()
         {
@@ -78,21 +78,21 @@ namespace Melrivo.Launcher.Controllers
                 return true;
 
             // Regarde si on est dans un état ou l'exec est en cours
-            if (RunnerCore.CurrRunStage == RunStage.ExecutionIsFinished)
+            if (RunnerCore.CurrRunStage == RunStage.Ready)
             {
                 // Demande une confirm
-                string question = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.UCMessageBoxTextCloseApp.ToString());
-                string caption = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.UCMessageBoxCaptionCloseApp.ToString());
+                string question = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.DlgBoxExitSoftText.ToString());
+                string caption = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.DlgBoxExitSoftTitle.ToString());
 
-                if (_commonDlg.ShowDlg(WHSize.MiddleSize, question, caption, CommonDlgIcon.Question, CommonDlgButtons.OkCancel) != CommonDlgResult.Ok)
+                if (_commonDlg.ShowDlg(WHSize.MiddleSize, caption, question, CommonDlgIcon.Question, CommonDlgButtons.OkCancel) != CommonDlgResult.Ok)
                     return false;
             }
             else
             {
-                string question = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.UCMessageBoxTextCloseAppDuringExec.ToString());
-                string caption = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.UCMessageBoxCaptionCloseAppDuringExec.ToString());
+                string question = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.DlgBoxExitSoftButAppliRunningText.ToString());
+                string caption = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider.GetText(SystemTextCode.DlgBoxExitSoftButAppliRunningTitle.ToString());
 
-                if (_commonDlg.ShowDlg(WHSize.MiddleSize, question, caption, CommonDlgIcon.Warning, CommonDlgButtons.OkCancel) != CommonDlgResult.Ok)
+                if (_commonDlg.ShowDlg(WHSize.MiddleSize, caption, question, CommonDlgIcon.Warning, CommonDlgButtons.OkCancel) != CommonDlgResult.Ok)
                     return false;
 
                 // On remonte l'abort à la lib, pour faire le nécessaire coté serv
@@ -238,12 +238,11 @@ namespace Melrivo.Launcher.Controllers
             _screenChainVMBuilder = new ScreenChainVMBuilder(RunnerCore.DoActionUIButtonIsFired, _commonVMBuilder);
 
             UCRunApplicationVM ucRunApplicationvVM = new UCRunApplicationVM(CommonDlg, RunnerCore, _screenVMBuilder, _screenChainVMBuilder, _stepVMBuilder);
-            ucRunApplicationvVM.StartRun();
-
+            // Shown and hooked up before StartRun, so a run that ends inside StartRun itself
+            // switches back to the start view.
             _mainVM.ContentVM = ucRunApplicationvVM;
-            // Hooked up after StartRun, so if a run ends inside StartRun itself it will not switch
-            // back to the start view.
             ucRunApplicationvVM.ActionExecutionEnds = ActionExecutionEnds;
+            ucRunApplicationvVM.StartRun();
             return _mainVM.ContentVM;
         }
 

@@ -7,7 +7,7 @@ using Melrivo.UI.common;
 using Melrivo.UI.common.Views;
 using Melrivo.UI.common.ViewModels;
 
-using Melrivo.DataModel.DataModelDef;
+using static Melrivo.DataModel.DataModelDef;
 
 namespace Melrivo.Launcher.Controllers
 {
@@ -28,7 +28,7 @@ namespace Melrivo.Launcher.Controllers
         //***************************
         public CommonDlgResult ShowDlgAbout()
         {
-            DlgAboutVM dlgAboutVM = new DlgAboutVM(MelrivoSoftware.MelrivoRun);
+            DlgAboutVM dlgAboutVM = new DlgAboutVM(MelrivoSoftware.Runner);
             dlgAboutVM.DoCloseView = () => CloseDlgAbout();
             _dlgAbout = new DlgAbout();
             _dlgAbout.Owner = _mainWindow;

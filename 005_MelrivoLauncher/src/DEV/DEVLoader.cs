@@ -1,5 +1,4 @@
 using Melrivo.Launcher.Core;
-using Melrivo.Launcher.Core.Runner;
 
 namespace Melrivo.Launcher.DEV
 {

@@ -76,9 +76,9 @@ namespace Melrivo.Launcher.ViewModels
                 ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindApplicationRevById(exeApplicationRev.ApplicationRevId);
                 ExeApplicationRevVM exeAppRevVM = new ExeApplicationRevVM(application, applicationRev, exeApplicationRev);
 
-                // SUSPEND runs belong to the paused list; every other termination value counts as
+                // Paused runs belong to the paused list; every other termination value counts as
                 // finished here.
-                if (exeApplicationRev.Termination != ExeApplicationTermination.SUSPEND)
+                if (exeApplicationRev.Termination != ExeApplicationTermination.Pause)
                 {
                     ListExeApplicationRevFinishedVM.Add(exeAppRevVM);
                 }
@@ -121,7 +121,7 @@ namespace Melrivo.Launcher.ViewModels
             {
                 // OK, the user has selected a file name, export the result.
                 AppCtrlLocator.AppCtrl.ExportExecResult(
-                     ExecResultExportType.EXECUTION,
+                     ExecResultExportType.Csv,
                     selectedPath + @"\" + selectedFileName,
                     _selectedExeApplicationRevFinishedVM.ApplicationDesc,
                     _selectedExeApplicationRevFinishedVM.ApplicationRev,
@@ -160,7 +160,7 @@ namespace Melrivo.Launcher.ViewModels
             string winCaption = "Remove the execution result";
             string query = "Do you confirm the deletion of the execution result?";
 
-            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowQuestion(WHSize.SMALL, winCaption, query) != CommonDlgResult.btn3_No)
+            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowQuestion(WHSize.SMALL, winCaption, query) != CommonDlgResult.btn1_Yes_Ok)
             {
                 return;
             }

@@ -108,7 +108,7 @@ namespace Melrivo.Launcher.ViewModels
             }
 
             DlgComboChoiceItem selectedItem = null;
-            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the language", listItem, null, ref selectedItem) != CommonDlgResult.btn1_Yes_Ok)
+            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the language", listItem, null, out selectedItem) != CommonDlgResult.btn1_Yes_Ok)
                 return false;
 
             // The choice is read from the item's payload object, not from its label.
@@ -148,11 +148,11 @@ namespace Melrivo.Launcher.ViewModels
         //--------------------
         private void DoStartRunApplication()
         {
-            CommonResxProvider resxProvider = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider;
+            Melrivo.Core.Common.MediaResxProvider resxProvider = AppCtrlLocator.AppCtrl.RunnerCore.MainResxProvider;
             // Both captions are looked up in the main resource provider by the text code's enum
             // name.
-            string winCaption = resxProvider.GetText(Melrivo.DataModel.DataModelDef.SystemTextCode.Dlg_ExecuteNewApplication.ToString());
-            string fieldCaption = resxProvider.GetText(Melrivo.DataModel.DataModelDef.SystemTextCode.Dlg_EnterExecApplicationName.ToString());
+            string winCaption = resxProvider.GetText(Melrivo.DataModel.DataModelDef.SystemTextCode.DlgBoxInputExeApplicationNameTitle.ToString());
+            string fieldCaption = resxProvider.GetText(Melrivo.DataModel.DataModelDef.SystemTextCode.DlgBoxInputExeApplicationNameText.ToString());
 
             string name;
 

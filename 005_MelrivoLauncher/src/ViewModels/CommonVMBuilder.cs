@@ -1,4 +1,3 @@
-using Melrivo.Common.Tools;
 using Melrivo.DataModel;
 using Melrivo.Launcher.Core;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Melrivo.Common.Tools;
 using Melrivo.Core.Common;
 using Melrivo.DataModel;
 using Melrivo.Launcher.Core;
@@ -108,9 +107,9 @@ namespace Melrivo.Launcher.ViewModels
 			{
 				// Any termination value other than the three listed, including an unset one, is
 				// shown as "Not Set".
-				if (_exeApplicationRev.Termination == ExeApplicationTermination.Success)
+				if (_exeApplicationRev.Termination == ExeApplicationTermination.Normal)
 					return "Success";
-				else if (_exeApplicationRev.Termination == ExeApplicationTermination.Aborted)
+				else if (_exeApplicationRev.Termination == ExeApplicationTermination.Abort)
 					return "Aborted";
 				else if (_exeApplicationRev.Termination == ExeApplicationTermination.Error)
 					return "Error";

@@ -50,9 +50,9 @@ namespace Melrivo.Launcher.ViewModels
         {
             get
             {
-                // Returns true once the controller is in WAITING_END. The window can then skip
+                // Returns true once the controller is in Closing. The window can then skip
                 // sending a new close request while the shutdown is already under way.
-                if (_appCtrl.AppState == AppState.WAITING_END)
+                if (_appCtrl.AppState == AppState.Closing)
                     return true;
                 return false;
             }

@@ -77,7 +77,7 @@ namespace Melrivo.Launcher.ViewModels
 
                 // The exact complement of the filter in AppliExecutionResultsVM, so each run
                 // appears in exactly one of the two lists.
-                if (exeApplicationRev.Termination == ExeApplicationTermination.SUSPEND)
+                if (exeApplicationRev.Termination == ExeApplicationTermination.Pause)
                 {
                     ListExeApplicationRevPausedVM.Add(exeAppRevVM);
                 }
@@ -109,7 +109,7 @@ namespace Melrivo.Launcher.ViewModels
             }
 
             DlgComboChoiceItem selectedItem = null;
-            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the language", listItem, null, ref selectedItem) != CommonDlgResult.btn1_Yes_Ok)
+            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the language", listItem, null, out selectedItem) != CommonDlgResult.btn1_Yes_Ok)
                 return false;
 
             selectedLanguageCode = selectedItem.Object as LanguageCode;
@@ -191,7 +191,7 @@ namespace Melrivo.Launcher.ViewModels
             string winCaption = "Remove the paused application execution";
             string query = "Do you confirm the deletion of the paused application execution?";
 
-            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowQuestion(WHSize.SMALL, winCaption, query) != CommonDlgResult.btn3_No)
+            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowQuestion(WHSize.SMALL, winCaption, query) != CommonDlgResult.btn1_Yes_Ok)
             {
                 return;
             }

@@ -89,39 +89,24 @@ namespace Melrivo.Launcher.ViewModels
 		/// </summary>
 		public void DoActionDisplayDlgBox(DialogBoxDesc dialogBoxDesc)
 		{
-			if (dialogBoxDesc.DialogBoxType == DialogBoxType.Confirmation)
+			if (dialogBoxDesc.DialogBoxType == DialogBoxType.AbortRequestExeApplicationRev
+				|| dialogBoxDesc.DialogBoxType == DialogBoxType.PauseRequestExeApplicationRev)
 			{
 				// Any answer other than YES, including closing the dialog, is recorded as No.
-				if (_commonDlg.ShowDlg(dialogBoxDesc.Title, dialogBoxDesc.Text, CommonDlgIcon.Error, CommonDlgButtons.YES_NO) == CommonDlgResult.YES)
+				if (_commonDlg.ShowDlg(dialogBoxDesc.Title, dialogBoxDesc.Text, CommonDlgIcon.Question, CommonDlgButtons.YES_NO) == CommonDlgResult.YES)
 				{
-					dialogBoxDesc.Result = DialogBoxResult.Yes;
+					dialogBoxDesc.Result = DialogBoxResult.YesOk;
 				}
 				else
 					dialogBoxDesc.Result = DialogBoxResult.No;
 
 				_prirevelRunnerCore.DialogBoxExecuted(dialogBoxDesc);
 			}
-			else if (dialogBoxDesc.DialogBoxType == DialogBoxType.Information)
-			{
-				if (_commonDlg.ShowDlg(dialogBoxDesc.Title, dialogBoxDesc.Text, CommonDlgIcon.Error, CommonDlgButtons.YES_NO) == CommonDlgResult.YES)
-				{
-					dialogBoxDesc.Result = DialogBoxResult.Yes;
-				}
-				else
-					dialogBoxDesc.Result = DialogBoxResult.No;
-
-				_prirevelRunnerCore.DialogBoxExecuted(dialogBoxDesc);
-			}
-			else if (dialogBoxDesc.DialogBoxType == DialogBoxType.Error)
+			else if (dialogBoxDesc.DialogBoxType == DialogBoxType.InternalFatalError
+				|| dialogBoxDesc.DialogBoxType == DialogBoxType.ErrorNoPreviousScreenExists)
 			{
 				_commonDlg.ShowDlg(dialogBoxDesc.Title, dialogBoxDesc.Text, CommonDlgIcon.Error, CommonDlgButtons.OK);
-				dialogBoxDesc.Result = DialogBoxResult.Ok;
-				_prirevelRunnerCore.DialogBoxExecuted(dialogBoxDesc);
-			}
-			else if (dialogBoxDesc.DialogBoxType == DialogBoxType.Warning)
-			{
-				_commonDlg.ShowDlg(dialogBoxDesc.Title, dialogBoxDesc.Text, CommonDlgIcon.Error, CommonDlgButtons.OK);
-				dialogBoxDesc.Result = DialogBoxResult.Ok;
+				dialogBoxDesc.Result = DialogBoxResult.Close;
 				_prirevelRunnerCore.DialogBoxExecuted(dialogBoxDesc);
 			}
 			else

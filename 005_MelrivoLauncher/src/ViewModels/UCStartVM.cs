@@ -1,8 +1,7 @@
 using Melrivo.DataModel;
-using Melrivo.DataModel.DataModelDef;
+using static Melrivo.DataModel.DataModelDef;
 using Melrivo.Launcher.Controllers;
 using Melrivo.Launcher.Core;
-using Melrivo.Launcher.Core.Runner;
 using MoellonToolkit.CommonDlgs.Defs;
 using MoellonToolkit.CommonDlgs.Impl;
 using MoellonToolkit.MVVMBase;
@@ -245,7 +244,7 @@ namespace Melrivo.Launcher.ViewModels
 
             // The target is built as folder plus a backslash plus path name. For example, "C:\out"
             // and "res.csv" give "C:\out\res.csv".
-            AppCtrlLocator.AppCtrl.ExportExecResult(ExecResultExportType.CSV_FILE, folderName + @"\" + pathName,
+            AppCtrlLocator.AppCtrl.ExportExecResult(ExecResultExportType.Csv, folderName + @"\" + pathName,
                 _selectedExeApplicationRevFinishedVM.ApplicationDesc,
                 _selectedExeApplicationRevFinishedVM.ApplicationRev,
                 _selectedExeApplicationRevFinishedVM.ExeApplicationRev);
@@ -297,7 +296,7 @@ namespace Melrivo.Launcher.ViewModels
                 ExeApplicationRevVM exeApplicationRevVM = new ExeApplicationRevVM(application, applicationRev, exeResAppRev);
 
                 // Separate paused and finished
-                if (exeResAppRev.Termination == ExeApplicationTermination.STOP)
+                if (exeResAppRev.Termination == ExeApplicationTermination.Pause)
                 {
                     ListExeApplicationRevPausedVM.Add(exeApplicationRevVM);
                 }
@@ -338,7 +337,7 @@ namespace Melrivo.Launcher.ViewModels
 
             // Select language
             DlgComboChoiceItem dlgChoiceOut = null;
-            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the language", listLanguageCode, null, ref dlgChoiceOut) != CommonDlgResult.OK)
+            if (AppCtrlLocator.AppCtrl.CommonDlg.ShowDlgComboChoice("Select the language", listLanguageCode, null, out dlgChoiceOut) != CommonDlgResult.OK)
                 return false;
 
             // The payload comes back as a LanguageCode, and its translated text code is looked up
