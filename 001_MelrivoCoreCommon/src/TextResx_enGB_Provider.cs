@@ -41,6 +41,27 @@ namespace Melrivo.Core.Common
             {
                 return "Choose the language of the run:";
             }
+            else if (textCode.Equals(SystemTextCode.msgInputTextCaption.ToString())
+                || textCode.Equals(SystemTextCode.InputText.ToString()))
+            {
+                return "Input";
+            }
+            else if (textCode.Equals(SystemTextCode.msgInputTextMessage.ToString()))
+            {
+                return "Name of the new application:";
+            }
+            else if (textCode.Equals(SystemTextCode.ScreenName.ToString()))
+            {
+                return "Name of the new screen:";
+            }
+            else if (textCode.Equals(SystemTextCode.Dlg_Question_TITLE.ToString()))
+            {
+                return "Question";
+            }
+            else if (textCode.Equals(SystemTextCode.Dlg_EnterName_WhoAmI_MSG.ToString()))
+            {
+                return "Name of the new step:";
+            }
             else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameTitle.ToString()))
             {
                 return "Input";

@@ -25,6 +25,8 @@ namespace Melrivo.DataModel
             , DlgBoxErrorTitle
             , MessSavesuccessful
             , LANGUAGECODE_SELECT_TITLE, LANGUAGECODE_SELECT_QUESTION
+            , msgInputTextCaption, msgInputTextMessage, InputText, ScreenName
+            , Dlg_Question_TITLE, Dlg_EnterName_WhoAmI_MSG
             , ErrProjectMissing 
             , ErrApplicationNameIsNullOrWhiteSpace, ErrApplicationNameIsAlreadyUsed
             , ErrScreenNameIsNullOrWhiteSpace, ErrScreenNameIsAlreadyUsed

@@ -1,5 +1,4 @@
 using NLog;
-using Melrivo.Core.Common.Errors;
 using Melrivo.UI.common;
 using Melrivo.Reposit.Contract;
 using System.Windows.Threading;

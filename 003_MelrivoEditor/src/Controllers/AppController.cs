@@ -161,8 +161,8 @@ namespace Melrivo.Editor.Controllers
             // Already confirmed, so the user is not asked twice.
             if (_appState == AppState.Closed) return true;
 
-            string txt01 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.RequestEndApplication.ToString());
-            string txt02 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.RequestConfirmEndApplication.ToString());
+            string txt01 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftTitle.ToString());
+            string txt02 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftText.ToString());
             CommonDlgResult res = _commonDlg.ShowDlg(txt01, txt02, CommonDlgIcon.Question, CommonDlgButtons.YesNo);
             if (res != CommonDlgResult.Yes)
                 return false;

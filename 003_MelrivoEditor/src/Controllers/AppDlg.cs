@@ -44,7 +44,7 @@ namespace Melrivo.Editor.Controllers
 
         public CommonDlgResult ShowDlgAbout()
         {
-            DlgAboutVM vm = new DlgAboutVM(DataModelDef.MelrivoSoftware.MelrivoEditor);
+            DlgAboutVM vm = new DlgAboutVM(DataModelDef.MelrivoSoftware.Editor);
             vm.DoCloseView = new System.Action(() => CloseDlgAbout());
 
             _dlgAbout = new DlgAbout();

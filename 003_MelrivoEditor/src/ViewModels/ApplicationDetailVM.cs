@@ -1,10 +1,9 @@
 using Melrivo.DataModel;
-using Melrivo.DataModel.DataModelDef;
+using static Melrivo.DataModel.DataModelDef;
 using Melrivo.DataModel.Edit;
 using Melrivo.Editor.Controllers;
 using Melrivo.Editor.Core;
 using Melrivo.Reposit.Contract;
-using Melrivo.Reposit.Contract.DataModel;
 using NLog;
 using MoellonToolkit.CommonDlgs.Defs;
 using MoellonToolkit.CommonDlgs.Impl.Components;
@@ -305,7 +304,7 @@ namespace Melrivo.Editor.ViewModels
             if(!AppCtrlLocator.AppCtrl.EditorCore.CreateScreenByName(_application, _applicationRev, 
                 AppCtrlLocator.AppCtrl.EditorCore.GetDefaultScreenModel(), name, out newScreen, out screenInAppRev, out errEditor))
             {
-                title = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(SystemTextCode.Error.ToString());
+                title = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(SystemTextCode.DlgBoxErrorTitle.ToString());
                 // The error code is used as a text code, so it is shown translated through the
                 // main resource provider.
                 question = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(errEditor.Code);

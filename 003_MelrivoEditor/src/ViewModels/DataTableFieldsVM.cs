@@ -7,7 +7,6 @@ using NLog;
 using MoellonToolkit.CommonDlgs.Defs;
 
 using Melrivo.DataModel;
-using Melrivo.DataModel.DataModelDef;
 using Melrivo.Editor.Core;
 using Melrivo.Editor.Controllers;
 using Melrivo.Core.Common;

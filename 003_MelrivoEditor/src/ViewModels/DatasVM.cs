@@ -8,7 +8,6 @@ using MoellonToolkit.MVVMBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 using System.Windows.Input;
 
 namespace Melrivo.Editor.ViewModels
@@ -240,9 +239,9 @@ namespace Melrivo.Editor.ViewModels
             DataBase data = null;
             // Only the two types checked here create data; any other choice leaves data null and a
             // list entry wrapping null is still added.
-            if ((DataType)dbcomboItemSelected.Object == DataType.EmptyTable)
+            if ((DataType)dbcomboItemSelected.Object == DataType.DataTable)
             { data = CreateDataTable(dataName); }
-            else if ((DataType)dbcomboItemSelected.Object == DataType.DoubleString)
+            else if ((DataType)dbcomboItemSelected.Object == DataType.DataString)
             { data = CreateDataString(dataName); }
             DataInListVM dataInListVM = new DataInListVM(data);
             ListDataInListVM.Add(dataInListVM);
@@ -331,7 +330,7 @@ namespace Melrivo.Editor.ViewModels
         {
             this.ListDataInListVM.Clear();
 
-            List<DataBase> listData = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.GetListData(_application);
+            List<DataBase> listData = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.GetListData(_application).ToList();
             foreach (DataBase data in listData)
             {
                 DataInListVM dataInListVM = new DataInListVM(data);

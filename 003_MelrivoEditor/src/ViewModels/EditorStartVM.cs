@@ -11,7 +11,7 @@ using Melrivo.DataModel;
 using Melrivo.Editor.Core;
 using Melrivo.Editor.Controllers;
 using Melrivo.DataModel.Edit;
-using Melrivo.DataModel.DataModelDef;
+using static Melrivo.DataModel.DataModelDef;
 using Melrivo.Core.Common;
 using Melrivo.Reposit.Contract;
 using MoellonToolkit.CommonDlgs.Impl.Components;
@@ -163,7 +163,7 @@ namespace Melrivo.Editor.ViewModels
          // On failure the error code is used as the resource key for the message text.
          if(!AppCtrlLocator.AppCtrl.EditorCore.CreateEditApplicationByName(appName, out editApp, out editAppRev, out error))
          {
-            title                      = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(SystemTextCode.msgError.ToString());
+            title                      = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(SystemTextCode.DlgBoxErrorTitle.ToString());
             message                    = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(error.Code);
             AppCtrlLocator.AppCtrl.CommonDlg.ShowError(title, message);
             return;

@@ -414,10 +414,10 @@ namespace Melrivo.Editor.ViewModels
             ErrorEditor ee = null;
             Step step = null;
             StepInScreen stepInScreen = null;
-            bool result = _editorCore.CreateStepByName(_application, _screen, stext, ref step, ref stepInScreen, ref ee);
+            bool result = _editorCore.CreateStepByName(_application, _screen, stext, out step, out stepInScreen, out ee);
             if(!result)
             {
-                caption = _editorCore.MainResxProvider.GetText(DataModelDef.SystemTextCode.Dlg_Error_TITLE.ToString());
+                caption = _editorCore.MainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxErrorTitle.ToString());
                 message = _editorCore.MainResxProvider.GetText(ee.Code);
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError(caption, message);
                 return;
@@ -523,10 +523,10 @@ namespace Melrivo.Editor.ViewModels
             // New components always go to the first place of the model, so the model must define
             // at least one place.
             var place = SelectedStepModelVM.StepModel.ListStepItemPlace[0]; //default place
-            var result = _editorCore.CreateComponentByName(SelectedStepInListVM.Step, stext, (ComponentType)item.Object, place, ref componentPlace, ref ee);
+            var result = _editorCore.CreateComponentByName(SelectedStepInListVM.Step, stext, (ComponentType)item.Object, place, out componentPlace, out ee);
             if(!result)
             {
-                caption = _editorCore.MainResxProvider.GetText(DataModelDef.SystemTextCode.Dlg_Error_TITLE.ToString());
+                caption = _editorCore.MainResxProvider.GetText(DataModelDef.SystemTextCode.DlgBoxErrorTitle.ToString());
                 message = _editorCore.MainResxProvider.GetText(ee.Code);
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError(caption, message);
                 return;

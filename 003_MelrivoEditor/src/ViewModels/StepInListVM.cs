@@ -2,7 +2,6 @@ using MoellonToolkit.MVVMBase;
 using NLog;
 
 using Melrivo.DataModel;
-using Melrivo.DataModel.DataModelDef;
 using Melrivo.Editor.Core;
 using Melrivo.Editor.Controllers;
 using Melrivo.Core.Common;

@@ -114,7 +114,7 @@ namespace Melrivo.Editor.ViewModels
                 // Init list of colmumn in DataTable
                 foreach (var colDataTable in this.SelectedDataTableInListVM.DataTable.ListColumn)
                 {
-                    DataTableColumnInListVM colDataTableColInListVM = new DataTableColumnInListVM(colDataTable);
+                    DataTableColumnInListVM colDataTableColInListVM = new DataTableColumnInListVM(colDataTable as DataTableColumnString);
                     ListDataTableColumnInListVM.Add(colDataTableColInListVM);
 
                     // Assigns the field directly so loading the selection does not write the step

@@ -1,7 +1,5 @@
 using Melrivo.DataModel;
-using Melrivo.DataModel.DataModelDef;
 using Melrivo.Reposit.Contract;
-using Melrivo.Reposit.Contract.DataModel;
 using Melrivo.Editor.Controllers;
 using Melrivo.Editor.Core;
 using MoellonToolkit.CommonDlgs.Defs;

@@ -1,7 +1,6 @@
 using Melrivo.DataModel;
 using Melrivo.Editor.Controllers;
 using Melrivo.Editor.Views;
-using Melrivo.Reposit.Contract.Infos;
 using MoellonToolkit.CommonDlgs.Defs;
 using MoellonToolkit.CommonDlgs.Impl;
 using MoellonToolkit.CommonDlgs.Impl.Components;

@@ -1,5 +1,4 @@
 using Melrivo.Editor.ViewModels;
-using Melrivo.Reposit.Contract.Infos;
 using System.ComponentModel;
 using System.Windows.Controls;
 

@@ -1,7 +1,5 @@
-using Melrivo.Core.Common.Infos;
 using Melrivo.Editor.ViewModels;
 using Melrivo.Launcher.Core;
-using Melrivo.Launcher.Core.Driver;
 using System.Windows;
 
 namespace Melrivo.Editor.Views

@@ -1,8 +1,6 @@
 using Melrivo.DataModel;
 using Melrivo.Editor.Core;
 using Melrivo.Editor.ViewModels;
-using Melrivo.Launcher.Core.Driver;
-using Melrivo.Reposit.Contract.Helpers;
 using MoellonToolkit.CommonDlgs.Defs;
 using MoellonToolkit.CommonDlgs.Impl;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using Melrivo.DataModel;
 using Melrivo.Editor.ViewModels;
-using Melrivo.Launcher.Core.Driver;
 using MoellonToolkit.CommonDlgs.Defs;
 using MoellonToolkit.CommonDlgs.Impl;
 using System.ComponentModel;
@@ -8,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Melrivo.Editor.Core;
-using Melrivo.Reposit.Contract.Helpers;
 
 namespace Melrivo.Editor.Views
 {
