@@ -58,6 +58,21 @@ namespace Melrivo.Editor.Core
             return langTranslatedTextCode;
         }
 
+        /// <summary>
+        /// Undoes AddLanguageToApplication: the language and its LangTranslatedTextCode leave the
+        /// application's lists and the application is saved. The default language is not an added
+        /// one and stays.
+        /// </summary>
+        public Boolean RemoveLanguageFromApplication(Application application, LanguageCode languageCode)
+        {
+            if (languageCode.Id.Equals(application.I18nMgr.DefaultLanguageCodeId)) return false;
+
+            application.I18nMgr.ListLanguageCodeId.Remove(languageCode.Id);
+            application.I18nMgr.ListLangTranslatedTextCodeId.RemoveAll(id => _prirevelReposit.BinMgr.FindLangTranslatedTextCodeById(application, id).LanguageCodeId.Equals(languageCode.Id));
+            _prirevelReposit.BinMgr.UpdateApplication(application);
+            return true;
+        }
+
         public Boolean ChangeDefaultLanguageCode(Application application, LanguageCode languageCode, Boolean selectIt)
         {
             // With a single language there is nothing to switch, so true is returned unchanged.

@@ -139,7 +139,19 @@ namespace Melrivo.Reposit.LiteDB
 
         public Step FindStepById(string stepId)
         {
-            return _coreSystem.DBEngine.Query<Step>().Where(scm => scm.Id.Equals(stepId)).FirstOrDefault();
+            Step step = _coreSystem.DBEngine.Query<Step>().Where(scm => scm.Id.Equals(stepId)).FirstOrDefault();
+            // A placed component is stored twice, in the placement list and in the container. The
+            // loaded step shares one instance between both, as the saved step did, so an edit or a
+            // removal made through the placement list also reaches the container that runs use.
+            if (step != null)
+            {
+                foreach (UIComponentStepItemPlace componentInStep in step.ListUIComponentStepItemPlace)
+                {
+                    UIComponentBase inContainer = FindUIComponentById(step.UIContainer, componentInStep.UIComponent.Id);
+                    if (inContainer != null) componentInStep.UIComponent = inContainer;
+                }
+            }
+            return step;
         }
 
         public Step FindStepByName(Screen screenParent, string stepName)
@@ -784,6 +796,21 @@ namespace Melrivo.Reposit.LiteDB
             {
                 throw new Exception("Error!");
             }
+        }
+
+        /// <summary>
+        /// Depth-first search of a component tree by Id, through the same containers as
+        /// SetIdToUIComponent.
+        /// </summary>
+        private UIComponentBase FindUIComponentById(UIComponentBase uiComponent, string id)
+        {
+            if (uiComponent == null) return null;
+            if (id.Equals(uiComponent.Id)) return uiComponent;
+            IEnumerable<UIComponentBase> children = new UIComponentBase[0];
+            if (uiComponent is UIStackPanel stackPanel) children = stackPanel.ListUIComponent;
+            if (uiComponent is UIDockPanel dockPanel) children = new[] { dockPanel.UIComponentBottom, dockPanel.UIComponentCenter, dockPanel.UIComponentLeft, dockPanel.UIComponentRight, dockPanel.UIComponentTop };
+            if (uiComponent is UIGrid2Col1Line grid) children = new[] { grid.UIComponentLeft, grid.UIComponentRight };
+            return children.Select(c => FindUIComponentById(c, id)).FirstOrDefault(c => c != null);
         }
 
         /// <summary>

@@ -159,7 +159,7 @@ namespace Melrivo.Editor.Controllers
         public bool RequestCloseApp()
         {
             // Already confirmed, so the user is not asked twice.
-            if (_appState == AppState.Closed) return true;
+            if (_appState == AppState.Closing) return true;
 
             string txt01 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftTitle.ToString());
             string txt02 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftText.ToString());
@@ -169,7 +169,7 @@ namespace Melrivo.Editor.Controllers
 
             // Set before Shutdown so that any close request raised during shutdown returns at
             // once.
-            _appState = AppState.Closed;
+            _appState = AppState.Closing;
 
             System.Windows.Application.Current.Shutdown();
             return true;

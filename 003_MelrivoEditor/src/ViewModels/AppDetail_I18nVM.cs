@@ -251,7 +251,13 @@ namespace Melrivo.Editor.ViewModels
 
 		private void DoDelLanguageCode()
 		{
+			LanguageCodeInListVM removedVM = this.SelectedLanguageCodeInListVM;
+			if (!_prirevelEditorCore.I18nCore.RemoveLanguageFromApplication(_application, removedVM.LanguageCode)) return;
 
+			// Another row is selected first, since the selection setter does not take null.
+			this.SelectedLanguageCodeInListVM = this.CollLanguageCodeInListVM.First(vm => vm != removedVM);
+			this.RaisePropertyChanged("SelectedLanguageCodeInListVM");
+			this.CollLanguageCodeInListVM.Remove(removedVM);
 		}
 
 

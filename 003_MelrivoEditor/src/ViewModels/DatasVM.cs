@@ -318,8 +318,10 @@ namespace Melrivo.Editor.ViewModels
                 return;
             }
 
-            // Renames the model object only; no save call is made here.
+            // Renames the model object, then saves it in the store it belongs to.
             this.SelectedDataInListVM.Name = dataName;
+            if (this.SelectedDataInListVM.Data is DataValueBase) AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.UpdateDataValue((DataValueBase)this.SelectedDataInListVM.Data);
+            else AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.UpdateDataObjectStruct((DataObjectBase)this.SelectedDataInListVM.Data);
             RaisePropertyChanged("SelectedDataInListVM");
             ListDataInListVM.RaiseCollectionChanges();
         }

@@ -55,8 +55,8 @@ namespace Melrivo.Editor.ViewModels
         }
 
         /// <summary>
-        /// Setting the table does not reload the column list or save anything; only Init fills
-        /// columns.
+        /// Choosing a table sets it on the combo box, saves the step as choosing a column does, and
+        /// loads the table's columns; the column to display is chosen next.
         /// </summary>
         public DataTableInListVM SelectedDataTableInListVM
         {
@@ -64,6 +64,12 @@ namespace Melrivo.Editor.ViewModels
             set
             {
                 _selectedDataTableInListVM = value;
+                this.UIComboBox.DataTableId = value.DataTable.Id;
+                this.UIComboBox.DisplayedColumnId = null;
+                AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.UpdateStep(_step);
+                _selectedDataTableColumnInListVM = null;
+                LoadListDataTableColumn();
+                RaisePropertyChanged(nameof(SelectedDataTableColumnInListVM));
             }
         }
 
@@ -80,8 +86,9 @@ namespace Melrivo.Editor.ViewModels
             get { return _selectedDataTableColumnInListVM; }
             set
             {
-                // Saves before the field is set; a null value would throw here.
-                ChangeSelectedDataTableColumn(value);
+                // Saves before the field is set; a null value, sent while the column list is
+                // refilled for another table, saves nothing.
+                if (value != null) ChangeSelectedDataTableColumn(value);
                 _selectedDataTableColumnInListVM = value;
             }
         }
@@ -100,30 +107,37 @@ namespace Melrivo.Editor.ViewModels
             }
 
             // With no table id both the table selection and the column list stay empty.
+            // The fields are assigned directly so loading the selection does not write the step
+            // back.
             if (UIComboBox.DataTableId == null)
             {
-                this.SelectedDataTableInListVM = null;
+                this._selectedDataTableInListVM = null;
             }
             else
             {
                 // If the stored table id is not among the application's tables, this is null and
                 // the loop below throws.
-                this.SelectedDataTableInListVM = ListDataTableInListVM.Where(vm => vm.DataTable.Id.Equals(UIComboBox.DataTableId)).FirstOrDefault();
-
-                //
-                // Init list of colmumn in DataTable
-                foreach (var colDataTable in this.SelectedDataTableInListVM.DataTable.ListColumn)
-                {
-                    DataTableColumnInListVM colDataTableColInListVM = new DataTableColumnInListVM(colDataTable as DataTableColumnString);
-                    ListDataTableColumnInListVM.Add(colDataTableColInListVM);
-
-                    // Assigns the field directly so loading the selection does not write the step
-                    // back.
-                    if (this.UIComboBox.DisplayedColumnId.Equals(colDataTableColInListVM.DataTableColumn.Id, StringComparison.InvariantCultureIgnoreCase))
-                        this._selectedDataTableColumnInListVM = colDataTableColInListVM;
-                }
+                this._selectedDataTableInListVM = ListDataTableInListVM.Where(vm => vm.DataTable.Id.Equals(UIComboBox.DataTableId)).FirstOrDefault();
+                LoadListDataTableColumn();
             }
 
+        }
+
+        void LoadListDataTableColumn()
+        {
+            ListDataTableColumnInListVM.Clear();
+            //
+            // Init list of colmumn in DataTable
+            foreach (var colDataTable in this.SelectedDataTableInListVM.DataTable.ListColumn)
+            {
+                DataTableColumnInListVM colDataTableColInListVM = new DataTableColumnInListVM(colDataTable as DataTableColumnString);
+                ListDataTableColumnInListVM.Add(colDataTableColInListVM);
+
+                // Assigns the field directly so loading the selection does not write the step
+                // back; a table just chosen has no displayed column yet.
+                if (string.Equals(this.UIComboBox.DisplayedColumnId, colDataTableColInListVM.DataTableColumn.Id, StringComparison.InvariantCultureIgnoreCase))
+                    this._selectedDataTableColumnInListVM = colDataTableColInListVM;
+            }
         }
 
         void ChangeSelectedDataTableColumn(DataTableColumnInListVM newColToDisplayVM)

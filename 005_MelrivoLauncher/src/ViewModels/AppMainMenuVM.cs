@@ -40,7 +40,7 @@ namespace Melrivo.Launcher.ViewModels
             {
                 if (_helpAppCmd == null)
                 {
-                    // The Help command is always enabled, but its action does nothing.
+                    // The Help command is always enabled.
                     _helpAppCmd = new RelayCommand((param) => DoHelpApp(), (param) => CanDoHelpApp());
                 }
                 return _helpAppCmd;
@@ -77,7 +77,8 @@ namespace Melrivo.Launcher.ViewModels
         }
         private void DoHelpApp()
         {
-
+            // Opens the help file beside the executable, as the editor does.
+            System.Diagnostics.Process.Start(System.AppDomain.CurrentDomain.BaseDirectory + "MelrivoHelp.chm");
         }
         private bool CanDoAboutApp()
         {

@@ -8,8 +8,6 @@ namespace MoellonToolkit.MVVMBase
     {
         DoNotExist,
         StillRunning,
-        Closing,
-        Closed,
-        WAITING_END
+        Closing
     }
 }

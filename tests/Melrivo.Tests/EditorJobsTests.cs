@@ -1,0 +1,110 @@
+using System.Linq;
+using Melrivo.DataModel;
+using Melrivo.Launcher.Core;
+using Xunit;
+
+namespace Melrivo.Tests
+{
+    /// <summary>
+    /// The library ends of the editor's jobs, on steps and applications read back from the LiteDB
+    /// store as the editor's views read them, checked through a test run of the step.
+    /// </summary>
+    public class EditorJobsTests
+    {
+        private readonly SampleWorld _w = new SampleWorld(RepoFixture.NewLiteDB());
+
+        private ExeStep TestRunStep(Screen screen, Step step)
+        {
+            var run = new RunDriver(_w.Repo);
+            var builder = new ExecBuilder(_w.Repo);
+            builder.BuildExeApplicationRev(_w.App, _w.AppRev, run.Params(_w.App), out _, out ExeApplicationRevRunEpoch epoch);
+            var exeScreen = builder.BuildExeScreen(epoch, new ScreenInAppRev(_w.AppRev.Id, screen.Id, 0), screen);
+            return builder.BuildExeStepContent(exeScreen.Id, step, _w.Repo.ModelsMgr.FindStepModelById(step.StepModelId));
+        }
+
+        private UIComponentBase Placed(Step step, string name)
+        {
+            return step.ListUIComponentStepItemPlace.Single(p => p.UIComponent.Name == name).UIComponent;
+        }
+
+        [Fact]
+        public void Component_edits_on_a_stored_step_reach_its_test_run()
+        {
+            var screen = _w.ScreenAt(0);
+            // Label text in the single language: a text code made from the text, then set on the label.
+            var step = _w.StepAt(screen, 1);
+            var i18n = _w.Core.I18nCore;
+            Assert.True(i18n.GenerateTextCodeFromText(_w.App, "Your category, please", out string code));
+            var texts = _w.Repo.BinMgr.FindLangTranslatedTextCodeById(_w.App, _w.App.I18nMgr.ListLangTranslatedTextCodeId.Single());
+            i18n.CreateTextCodeAndTranslatedText(_w.App, texts, code, "Your category, please", out TextCode textCode, out _);
+            _w.Core.UpdateUILabelTextCode(step, (UILabel)Placed(step, "lbDefinirCategorie"), textCode.Id);
+            // A radio button's text and checked state, and a removed component.
+            step = _w.StepAt(screen, 1);
+            ((UIRadioButton)Placed(step, "rdbPauvre")).Text = "Poor";
+            _w.Repo.BinMgr.UpdateStep(step);
+            _w.Core.SetIsChecked(step, (UIRadioButton)Placed(step, "rdbPauvre"), true);
+            step = _w.StepAt(screen, 1);
+            _w.Core.RemoveComponentFromStep(step, Placed(step, "rdbRiche"));
+
+            var exeStep = TestRunStep(screen, _w.StepAt(screen, 1));
+            Assert.Equal("Your category, please", RunDriver.Find<ExeUILabel>(exeStep.ExeUIContainer, "lbDefinirCategorie").Text);
+            var poor = RunDriver.Find<ExeUIRadioButton>(exeStep.ExeUIContainer, "rdbPauvre");
+            Assert.Equal("Poor", poor.Text);
+            Assert.True(poor.IsChecked);
+            Assert.Null(RunDriver.Find<ExeUIRadioButton>(exeStep.ExeUIContainer, "rdbRiche"));
+        }
+
+        [Fact]
+        public void A_combo_box_gets_its_data_table_then_its_column()
+        {
+            var screen = _w.ScreenAt(1);
+            var step = _w.StepAt(screen, 0);
+            var place = step.ListUIComponentStepItemPlace[0].StepItemPlace;
+            _w.Core.CreateComponentByName(step, "cbNew", ComponentType.Combobox, place, out _, out _);
+            var table = _w.Repo.BinMgr.GetListDataTable(_w.App).Single();
+
+            // As the combo box's field editor does: the table first, then the column, each saved.
+            step = _w.StepAt(screen, 0);
+            var combo = (UIComboBox)Placed(step, "cbNew");
+            combo.DataTableId = table.Id;
+            combo.DisplayedColumnId = null;
+            _w.Repo.BinMgr.UpdateStep(step);
+            combo.DisplayedColumnId = table.ListColumn[1].Id;
+            _w.Repo.BinMgr.UpdateStep(step);
+
+            var exeCombo = RunDriver.Find<ExeUIComboBox>(TestRunStep(screen, _w.StepAt(screen, 0)).ExeUIContainer, "cbNew");
+            Assert.Equal(3, exeCombo.ListExeDataTableRow.Count);
+            Assert.Equal(table.ListColumn[1].Id, exeCombo.DisplayedColumnId);
+        }
+
+        [Fact]
+        public void Renamed_data_are_saved()
+        {
+            var table = _w.Repo.BinMgr.GetListDataTable(_w.App).Single();
+            var str = _w.Core.CreateDataString(_w.App, "S");
+            // As the data list does: the name is changed, then the item saved in its own store.
+            table.Name = "YesNo";
+            _w.Repo.EditMgr.UpdateDataObjectStruct(table);
+            str.Name = "S2";
+            _w.Repo.EditMgr.UpdateDataValue(str);
+            Assert.Equal(table.Id, _w.Repo.EditMgr.FindDataByName(_w.App, "YesNo").Id);
+            Assert.Equal(str.Id, _w.Repo.EditMgr.FindDataByName(_w.App, "S2").Id);
+        }
+
+        [Fact]
+        public void An_added_language_is_deleted_and_the_default_one_stays()
+        {
+            var i18n = _w.Core.I18nCore;
+            var frFR = _w.Repo.SettingsMgr.FindLanguageCodeByCode("fr-FR");
+            var deDE = _w.Repo.SettingsMgr.FindLanguageCodeByCode("de-DE");
+            i18n.SetFirstLanguageToApplication(_w.App, frFR);
+            i18n.AddLanguageToApplication(_w.App, deDE);
+
+            Assert.False(i18n.RemoveLanguageFromApplication(_w.App, frFR));
+            Assert.True(i18n.RemoveLanguageFromApplication(_w.App, deDE));
+            var stored = _w.Repo.BinMgr.FindApplicationById(_w.App.Id).I18nMgr;
+            Assert.Equal(new[] { frFR.Id }, stored.ListLanguageCodeId);
+            Assert.Equal(frFR.Id, _w.Repo.BinMgr.FindLangTranslatedTextCodeById(_w.App, stored.ListLangTranslatedTextCodeId.Single()).LanguageCodeId);
+        }
+    }
+}
