@@ -37,6 +37,26 @@ namespace Melrivo.Tests
         }
 
         [Fact]
+        public void First_start_adds_the_sample_application_for_the_launcher_and_for_the_editor()
+        {
+            var launcherRepo = RepoFixture.NewLiteDB();
+            new Melrivo.Core.Common.DEV.DEVContentBuilder(launcherRepo).CreateContent();
+            var editor = new SampleWorld(RepoFixture.NewLiteDB());
+            Assert.Single(editor.Repo.EditMgr.GetListEditApplication(editor.Project));
+
+            foreach (var repo in new[] { launcherRepo, editor.Repo })
+            {
+                var app = repo.BinMgr.GetListApplication().Single();
+                Assert.Equal("My App", app.Name);
+                var screens = repo.BinMgr.GetLastApplicationRev(app).ListScreenInAppRev.OrderBy(s => s.Order).Select(s => repo.BinMgr.FindScreenById(s.ScreenId)).ToList();
+                Assert.Equal(new[] { "start", "screen #2" }, screens.Select(s => s.Name));
+                Assert.Equal(new[] { 2, 1 }, screens.Select(s => s.ListStepInScreen.Count));
+                Assert.Equal(3, repo.BinMgr.FindDataTableByName(app, "OuiNonSaisPas").ListRowId.Count);
+                Assert.Equal(3, repo.BinMgr.GetListTextCode(app).Count());
+            }
+        }
+
+        [Fact]
         public void InMemory_store_is_seeded()
         {
             AssertSeeded(RepoFixture.NewInMemory());
