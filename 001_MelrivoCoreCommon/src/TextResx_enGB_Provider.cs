@@ -62,6 +62,34 @@ namespace Melrivo.Core.Common
             {
                 return "Name of the new step:";
             }
+            else if (textCode.Equals(SystemTextCode.ErrProjectMissing.ToString()))
+            {
+                return "No project is selected.";
+            }
+            else if (textCode.Equals(SystemTextCode.ErrApplicationNameIsNullOrWhiteSpace.ToString()))
+            {
+                return "The application name is empty.";
+            }
+            else if (textCode.Equals(SystemTextCode.ErrApplicationNameIsAlreadyUsed.ToString()))
+            {
+                return "The application name is already used.";
+            }
+            else if (textCode.Equals(SystemTextCode.ErrScreenNameIsNullOrWhiteSpace.ToString()))
+            {
+                return "The screen name is empty.";
+            }
+            else if (textCode.Equals(SystemTextCode.ErrScreenNameIsAlreadyUsed.ToString()))
+            {
+                return "The screen name is already used.";
+            }
+            else if (textCode.Equals(SystemTextCode.ErrStepNameIsNullOrWhiteSpace.ToString()))
+            {
+                return "The name is empty.";
+            }
+            else if (textCode.Equals(SystemTextCode.ErrStepNameIsAlreadyUsed.ToString()))
+            {
+                return "The name is already used.";
+            }
             else if (textCode.Equals(SystemTextCode.DlgBoxInputExeApplicationNameTitle.ToString()))
             {
                 return "Input";
