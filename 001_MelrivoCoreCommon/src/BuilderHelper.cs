@@ -489,21 +489,29 @@ namespace Melrivo.Core.Common
             if (componentId.Equals(exeUIComponent.Id))
                 return exeUIComponent;
 
-            List<ExeUIComponentBase> listChild = new List<ExeUIComponentBase>();
-            if (exeUIComponent is ExeUIStackPanel exeStackPanel)
-                listChild.AddRange(exeStackPanel.ListUIComponent);
-            else if (exeUIComponent is ExeUIDockPanel exeDockPanel)
-                listChild.AddRange(new[] { exeDockPanel.UIComponentBottom, exeDockPanel.UIComponentCenter, exeDockPanel.UIComponentLeft, exeDockPanel.UIComponentRight, exeDockPanel.UIComponentTop });
-            else if (exeUIComponent is ExeUIGrid2Col1Line exeGrid)
-                listChild.AddRange(new[] { exeGrid.UIComponentLeft, exeGrid.UIComponentRight });
-
-            foreach (ExeUIComponentBase child in listChild)
+            foreach (ExeUIComponentBase child in ListExeUIComponentChildren(exeUIComponent))
             {
                 ExeUIComponentBase found = FindExeUIComponentById(child, componentId);
                 if (found != null)
                     return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The children of a run-time container, in slot order, empty slots left out; a leaf has
+        /// none.
+        /// </summary>
+        public static IEnumerable<ExeUIComponentBase> ListExeUIComponentChildren(ExeUIComponentBase exeUIComponent)
+        {
+            IEnumerable<ExeUIComponentBase> listChild = new ExeUIComponentBase[0];
+            if (exeUIComponent is ExeUIStackPanel exeStackPanel)
+                listChild = exeStackPanel.ListUIComponent;
+            else if (exeUIComponent is ExeUIDockPanel exeDockPanel)
+                listChild = new[] { exeDockPanel.UIComponentBottom, exeDockPanel.UIComponentCenter, exeDockPanel.UIComponentLeft, exeDockPanel.UIComponentRight, exeDockPanel.UIComponentTop };
+            else if (exeUIComponent is ExeUIGrid2Col1Line exeGrid)
+                listChild = new[] { exeGrid.UIComponentLeft, exeGrid.UIComponentRight };
+            return listChild.Where(c => c != null);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
+using Melrivo.Core.Common;
 using Melrivo.Reposit.Contract;
 using Melrivo.DataModel;
 using Newtonsoft.Json;
@@ -68,14 +67,6 @@ namespace Melrivo.Launcher.Core
         /// </summary>
         private void BuildExeUIContainer(JsonWriter writer, ExeUIContainerBase exeUIContainer)
         {
-            List<ExeUIComponentBase> listChild = new List<ExeUIComponentBase>();
-            if (exeUIContainer is ExeUIStackPanel exeUIStackPanel)
-                listChild.AddRange(exeUIStackPanel.ListUIComponent);
-            else if (exeUIContainer is ExeUIDockPanel exeUIDockPanel)
-                listChild.AddRange(new[] { exeUIDockPanel.UIComponentTop, exeUIDockPanel.UIComponentBottom, exeUIDockPanel.UIComponentLeft, exeUIDockPanel.UIComponentRight, exeUIDockPanel.UIComponentCenter });
-            else if (exeUIContainer is ExeUIGrid2Col1Line exeUIGrid2Col1Line)
-                listChild.AddRange(new[] { exeUIGrid2Col1Line.UIComponentLeft, exeUIGrid2Col1Line.UIComponentRight });
-
             writer.WriteStartObject();
             writer.WritePropertyName(exeUIContainer.GetType().Name);
             writer.WriteStartObject();
@@ -85,7 +76,7 @@ namespace Melrivo.Launcher.Core
             writer.WriteValue(exeUIContainer.Name);
             writer.WritePropertyName("ListExeUIComponent");
             writer.WriteStartArray();
-            foreach (ExeUIComponentBase child in listChild.Where(c => c != null))
+            foreach (ExeUIComponentBase child in BuilderHelper.ListExeUIComponentChildren(exeUIContainer))
                 BuildExeUIComponent(writer, child);
             writer.WriteEndArray();
             writer.WriteEndObject();

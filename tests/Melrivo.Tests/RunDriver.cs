@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Melrivo.Core.Common;
 using Melrivo.DataModel;
 using Melrivo.Launcher.Core;
 using Melrivo.Reposit.Contract;
@@ -80,11 +81,7 @@ namespace Melrivo.Tests
         {
             if (component is T found && found.Name == name)
                 return found;
-            IEnumerable<ExeUIComponentBase> children = new ExeUIComponentBase[0];
-            if (component is ExeUIStackPanel stack) children = stack.ListUIComponent;
-            if (component is ExeUIGrid2Col1Line grid) children = new[] { grid.UIComponentLeft, grid.UIComponentRight };
-            if (component is ExeUIDockPanel dock) children = new[] { dock.UIComponentTop, dock.UIComponentBottom, dock.UIComponentLeft, dock.UIComponentRight, dock.UIComponentCenter };
-            return children.Where(c => c != null).Select(c => Find<T>(c, name)).FirstOrDefault(c => c != null);
+            return BuilderHelper.ListExeUIComponentChildren(component).Select(c => Find<T>(c, name)).FirstOrDefault(c => c != null);
         }
     }
 }
