@@ -259,10 +259,13 @@ namespace Melrivo.Launcher.Core
 		/// <returns>false, if not other step required</returns>
 		private bool ExecNextRunStage(RunStageCtxBase runStageCtx, out RunStageCtxBase runStageCtxNext)
 		{
-			// Recorded before dispatch so callers can read the stage being run.
-			_currRunStage = runStageCtx.Stage;
+			// Recorded before dispatch so callers can read the stage being run. A dialog answered
+			// inside its handler may already have stopped the run (Ready): the NoMoreStageForNow
+			// that the handler returns then leaves it at rest.
+			if (runStageCtx.Stage != RunStage.NoMoreStageForNow || _currRunStage != RunStage.Ready)
+				_currRunStage = runStageCtx.Stage;
 			runStageCtxNext = null;
-			switch (_currRunStage)
+			switch (runStageCtx.Stage)
 			{
 				case RunStage.SetApplicationToExecuteAndStartRun:
 					runStageCtxNext = DoSetApplicationToExecuteAndStartRun();

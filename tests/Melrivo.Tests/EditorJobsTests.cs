@@ -1,6 +1,10 @@
 using System.Linq;
 using Melrivo.DataModel;
+using Melrivo.Editor.Controllers;
+using Melrivo.Editor.ViewModels;
 using Melrivo.Launcher.Core;
+using MoellonToolkit.CommonDlgs.Defs;
+using MoellonToolkit.CommonDlgs.Impl.Components;
 using Xunit;
 
 namespace Melrivo.Tests
@@ -105,6 +109,33 @@ namespace Melrivo.Tests
             var stored = _w.Repo.BinMgr.FindApplicationById(_w.App.Id).I18nMgr;
             Assert.Equal(new[] { frFR.Id }, stored.ListLanguageCodeId);
             Assert.Equal(frFR.Id, _w.Repo.BinMgr.FindLangTranslatedTextCodeById(_w.App, stored.ListLangTranslatedTextCodeId.Single()).LanguageCodeId);
+        }
+
+        [Fact]
+        public void A_table_column_deleted_from_filled_rows_leaves_a_table_that_opens_again()
+        {
+            // The table's field editor, joined to the editor's controller as at start.
+            var dlg = new AnsweringDlg { Answer = CommonDlgResult.OK };
+            AppCtrlLocator.Instance.SetAppController(new EditorTestController(_w.Repo, dlg, _w.Core));
+            var table = AppCtrlLocator.AppCtrl.EditorCore.CreateDataTable(_w.App, "T");
+            var vm = new DataTableFieldsVM(_w.App, table);
+            foreach (var name in new[] { "code", "label", "extra" })
+            {
+                dlg.Input = name;
+                vm.AddColCmd.Execute(null);
+            }
+            vm.AddRowCmd.Execute(null);
+            vm.AddRowCmd.Execute(null);
+            var row = (GridRowVM)vm.DynDataGridVM.CollRowGrid[0];
+            row.Cells[2].Content = "x";
+
+            dlg.Choice = "extra";
+            vm.DelColCmd.Execute(null);
+            row.Cells[0].Content = "A";
+
+            var again = new DataTableFieldsVM(_w.App, _w.Repo.EditMgr.FindDataByName(_w.App, "T") as DataTable);
+            Assert.Equal(new[] { "code", "label" }, again.DynDataGridVM.CollColumnGrid.Select(c => c.GridColumn.Name));
+            Assert.Equal("A", ((GridRowVM)again.DynDataGridVM.CollRowGrid[0]).Cells[0].Content);
         }
     }
 }

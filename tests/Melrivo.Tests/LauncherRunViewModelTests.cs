@@ -15,28 +15,6 @@ namespace Melrivo.Tests
     /// </summary>
     public class LauncherRunViewModelTests
     {
-        /// <summary>
-        /// Answers every dialog as a user would, with the answer the test gives.
-        /// </summary>
-        private class AnsweringDlg : ICommonDlg
-        {
-            public CommonDlgResult Answer;
-            public readonly List<string> Asked = new List<string>();
-
-            private CommonDlgResult Ask(string title) { Asked.Add(title); return Answer; }
-            public CommonDlgResult ShowDlg(WHSize size, string title, string message, CommonDlgIcon icon, CommonDlgButtons buttons) { return Ask(title); }
-            public CommonDlgResult ShowDlg(string title, string message, CommonDlgIcon icon, CommonDlgButtons buttons) { return Ask(title); }
-            public CommonDlgResult ShowQuestion(WHSize size, string title, string message) { return Ask(title); }
-            public CommonDlgResult ShowQuestion(WHSize size, string message) { return Ask(message); }
-            public CommonDlgResult ShowQuestion(string title, string message) { return Ask(title); }
-            public CommonDlgResult ShowError(WHSize size, string title, string message) { return Ask(title); }
-            public CommonDlgResult ShowError(string title, string message) { return Ask(title); }
-            public CommonDlgResult ShowError(string message) { return Ask(message); }
-            public CommonDlgResult ShowDlgInputText(string title, string message, string initialText, out string text) { text = initialText; return Ask(title); }
-            public CommonDlgResult ShowDlgComboChoice(string title, List<DlgComboChoiceItem> items, DlgComboChoiceItem preselected, out DlgComboChoiceItem selected) { selected = items.First(); return Ask(title); }
-            public CommonDlgResult ShowDlgSelectFolder(string initialPath, out string pathName, out string fileName) { pathName = initialPath; fileName = ""; return Ask(initialPath); }
-        }
-
         private static IEnumerable<UIComponentBaseVM> All(UIComponentBaseVM vm)
         {
             if (vm == null) return new UIComponentBaseVM[0];
@@ -52,6 +30,13 @@ namespace Melrivo.Tests
             return All(vm.ContentVM).OfType<UIButtonVM>().Single(b => b.ExeUIButton.Name == command);
         }
 
+        private static UCRunApplicationVM RunVM(LauncherCore core, ICommonDlg dlg)
+        {
+            var common = new CommonVMBuilder(core);
+            return new UCRunApplicationVM(dlg, core, new ScreenVMBuilder(core, common),
+                new ScreenChainVMBuilder(core.DoActionUIButtonIsFired, common), new StepVMBuilder(core, common));
+        }
+
         [Fact]
         public void A_run_shows_its_screen_takes_input_goes_next_and_is_aborted_through_the_dialog()
         {
@@ -60,10 +45,8 @@ namespace Melrivo.Tests
             var app = repo.BinMgr.GetListApplication().Single();
             var core = new LauncherCore(repo);
             core.Init();
-            var common = new CommonVMBuilder(core);
             var dlg = new AnsweringDlg { Answer = CommonDlgResult.Yes };
-            var vm = new UCRunApplicationVM(dlg, core, new ScreenVMBuilder(core, common),
-                new ScreenChainVMBuilder(core.DoActionUIButtonIsFired, common), new StepVMBuilder(core, common));
+            var vm = RunVM(core, dlg);
             Assert.Empty(dlg.Asked);
             int ends = 0;
             vm.ActionExecutionEnds = () => ends++;
@@ -93,6 +76,26 @@ namespace Melrivo.Tests
             Assert.Equal(2, dlg.Asked.Count);
             Assert.Equal(1, ends);
             Assert.Equal(ExeApplicationTermination.Abort, repo.ExecResult.GetListExeApplicationRev().Single().Termination);
+            Assert.Equal(RunStage.Ready, core.CurrRunStage);
+        }
+
+        [Fact]
+        public void After_a_confirmed_pause_the_launcher_is_at_rest_and_the_run_stays_paused()
+        {
+            var w = new SampleWorld(RepoFixture.NewLiteDB());
+            w.Core.CreateScreenChainForScreen(w.ScreenAt(0), w.Repo.ModelsMgr.FindScreenChainModelByName(DataModelDef.ScreenChainModelType.BuiltIn_NextPauseAbort.ToString()));
+            var core = new LauncherCore(w.Repo);
+            core.Init();
+            var vm = RunVM(core, new AnsweringDlg { Answer = CommonDlgResult.Yes });
+            vm.ActionExecutionEnds = () => { };
+            core.SetApplicationRevToExecute(w.AppRev, new RunDriver(w.Repo).Params(w.App));
+            vm.StartRun();
+
+            Button(vm, "Pause").Cmd.Execute(null);
+            // The launcher's Exit reads this stage: only Ready asks the plain question and leaves
+            // the paused run as it is.
+            Assert.Equal(RunStage.Ready, core.CurrRunStage);
+            Assert.Equal(ExeApplicationTermination.Pause, w.Repo.ExecResult.GetListExeApplicationRev().Single().Termination);
         }
     }
 }

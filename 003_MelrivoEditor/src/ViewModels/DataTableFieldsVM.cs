@@ -171,17 +171,7 @@ namespace Melrivo.Editor.ViewModels
          DynDataGridVM.CreateColumnWithCells(GridColumnType.String, newColName, dtCol, out gridColVM);
 
 
-         // Adding a column changes the stored rows, so each grid row's Object is reloaded from the
-         // repository; otherwise later cell edits would act on the stale rows.
-         foreach(IGridRow row in DynDataGridVM.DynDataGrid.ListRow)
-         {
-            DataTableRow              dtRow;
-         
-            dtRow                      = row.Object as DataTableRow;
-            dtRow                      = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindDataTableRowById(Application, _dataTable.Id, dtRow.Id);
-            row.Object                 = dtRow;
-         }
-         
+         ReloadGridRowsObject();
       }
 
 
@@ -210,7 +200,32 @@ namespace Melrivo.Editor.ViewModels
          AppCtrlLocator.AppCtrl.EditorCore.DeleteDataTableColumn(Application, _dataTable, dtCol);
 
          DynDataGridVM.DelColumn(columnToRemove);
+
+         // With no column left the table's rows are deleted too, so the grid drops its rows.
+         if(_dataTable.ListColumn.Count() == 0)
+         {
+            foreach(IGridRowVM rowVM in DynDataGridVM.CollRowGrid.ToList())
+               DynDataGridVM.DelRow(rowVM);
+            return;
+         }
+         ReloadGridRowsObject();
+      }
+
+
+      /// <summary>
+      /// Adding or deleting a column changes the stored rows, so each grid row's Object is reloaded
+      /// from the repository; otherwise later cell edits would save the stale rows.
+      /// </summary>
+      private void ReloadGridRowsObject()
+      {
+         foreach(IGridRow row in DynDataGridVM.DynDataGrid.ListRow)
+         {
+            DataTableRow              dtRow;
          
+            dtRow                      = row.Object as DataTableRow;
+            dtRow                      = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindDataTableRowById(Application, _dataTable.Id, dtRow.Id);
+            row.Object                 = dtRow;
+         }
       }
 
       #endregion
