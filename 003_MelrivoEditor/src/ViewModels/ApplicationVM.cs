@@ -54,6 +54,15 @@ namespace Melrivo.Editor.ViewModels
       }
     }
 
+    public DataModel.ApplicationRev ApplicationRev
+    {
+      get { return _appRev; }
+      set
+      {
+        _appRev = value;
+      }
+    }
+
     /// <summary>
     /// Name and the dates read the Application directly, so it must never be null.
     /// </summary>

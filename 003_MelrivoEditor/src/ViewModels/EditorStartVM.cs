@@ -73,9 +73,14 @@ namespace Melrivo.Editor.ViewModels
       public ApplicationVM                                     SelectedApplicationVM
       {
          get { return _selectedApplicationVM; }
-         // Setting this raises no change notification; callers use Refresh so the bound details
-         // update.
-         set { _selectedApplicationVM = value; }
+         // A new selection tells the bound details to read it.
+         set
+         {
+            _selectedApplicationVM = value;
+            RaisePropertyChanged("ScreensCount");
+            RaisePropertyChanged("PublishStage");
+            RaisePropertyChanged("Consistency");
+         }
       }
 
 
@@ -124,6 +129,9 @@ namespace Melrivo.Editor.ViewModels
       /// </summary>
       public void  Refresh()
       {
+         // The detail view edits copies read from the store, so each row reads its revision again.
+         foreach (ApplicationVM appVM in ListApplicationVM)
+            appVM.ApplicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindApplicationRevById(appVM.EditApplicationRev.ApplicationRevId);
          ListApplicationVM.RaiseCollectionChanges();
 
          RaisePropertyChanged("SelectedApplicationVM");
