@@ -464,15 +464,13 @@ namespace Melrivo.Core.Common
             {
                 finded = FindUIComponentById(uiDockPanel.UIComponentBottom, componentId);
                 if (finded != null) return finded;
-                // The cast to UIContainerBase makes non-container components on these four sides
-                // yield null, so only the bottom component can match directly as a leaf.
-                finded = FindUIComponentById(uiDockPanel.UIComponentCenter as UIContainerBase, componentId);
+                finded = FindUIComponentById(uiDockPanel.UIComponentCenter, componentId);
                 if (finded != null) return finded;
-                finded = FindUIComponentById(uiDockPanel.UIComponentLeft as UIContainerBase, componentId);
+                finded = FindUIComponentById(uiDockPanel.UIComponentLeft, componentId);
                 if (finded != null) return finded;
-                finded = FindUIComponentById(uiDockPanel.UIComponentRight as UIContainerBase, componentId);
+                finded = FindUIComponentById(uiDockPanel.UIComponentRight, componentId);
                 if (finded != null) return finded;
-                finded = FindUIComponentById(uiDockPanel.UIComponentTop as UIContainerBase, componentId);
+                finded = FindUIComponentById(uiDockPanel.UIComponentTop, componentId);
                 if (finded != null) return finded;
                 return null;
             }

@@ -117,9 +117,6 @@ namespace Melrivo.Core.Common
             _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
         }
 
-        /// <summary>
-        /// Unlike NextAbort, this method and the two after it never call SetIsBuiltIn.
-        /// </summary>
         private void CreateBuiltIn_ScreenChainModel_NextPauseAbort()
         {
             if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextPauseAbort.ToString())))
@@ -127,6 +124,7 @@ namespace Melrivo.Core.Common
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.SetIsBuiltIn();
             model.Name = ScreenChainModelType.BuiltIn_NextPauseAbort.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Next;
             cmdModel.TextCode = ">";
@@ -166,6 +164,7 @@ namespace Melrivo.Core.Common
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.SetIsBuiltIn();
             model.Name = ScreenChainModelType.BuiltIn_PrevEnd.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Prev;
             cmdModel.TextCode = "<";
@@ -194,6 +193,7 @@ namespace Melrivo.Core.Common
             ScreenChainModel model = new ScreenChainModel();
 
             ScreenChainCmdModel cmdModel = new ScreenChainCmdModel();
+            model.SetIsBuiltIn();
             model.Name = ScreenChainModelType.BuiltIn_PrevNextAbort.ToString();
             cmdModel.ScreenChainCmdType = ScreenChainCmdType.Prev;
             cmdModel.TextCode = "<";

@@ -10,7 +10,7 @@ namespace Melrivo.DataModel
         /// <summary>
         /// Default ctor
         /// </summary>
-        public ExeDataTableRow() { }
+        public ExeDataTableRow() { ListExeDataTableCell = new List<ExeDataTableCellBase>(); }
 
         /// <summary>
         /// Ctor

@@ -78,7 +78,8 @@ namespace Melrivo.DataModel
             if (ListLanguageCodeId.Where(lcid => lcid.Equals(LanguageCodeNotSetId)).FirstOrDefault() == null) return;
 
             ListLanguageCodeId.Remove(LanguageCodeNotSetId);
-            ListLanguageCodeId.Add(languageCode.Id);
+            if (!ListLanguageCodeId.Contains(languageCode.Id))
+                ListLanguageCodeId.Add(languageCode.Id);
 
             // Reassigning through the property makes IsMultiLanguage true when the new id differs
             // from the placeholder.

@@ -38,9 +38,9 @@ namespace Melrivo.Reposit.InMemory
         //-------- Edit Application
         public EditApplication FindEditApplicationByName(Project project, string appName)
         {
-            // The project argument is not used: the first edit application whose application has
-            // this name is returned, whatever project it belongs to.
-            foreach (EditApplication ea in _listEditApplication)
+            // The first edit application of the project whose application has this name is
+            // returned.
+            foreach (EditApplication ea in _listEditApplication.Where(a => a.ProjectId.Equals(project.Id)))
             {
                 Application app = this.FindApplicationById(ea.ApplicationId);
                 // Edit applications whose application is no longer found are skipped rather than
@@ -67,13 +67,15 @@ namespace Melrivo.Reposit.InMemory
         #region EditApplicationRev
         /// <summary>
         /// Resolves through the application's latest revision and returns the edit revision tied to
-        /// it, or null if none is. A missing application or revision is not checked, so its Id
-        /// access throws.
+        /// it, or null if none is, or if the application has no revision. A missing application
+        /// is not checked, so its Id access throws.
         /// </summary>
         public EditApplicationRev GetLastEditApplicationRev(EditApplication editApplication)
         {
             Application app = this.FindApplicationById(editApplication.ApplicationId);
             ApplicationRev appRev = this.GetLastApplicationRev(app);
+            if (appRev == null)
+                return null;
             return _listEditApplicationRev.Where(ear => ear.ApplicationRevId.Equals(appRev.Id)).FirstOrDefault();
         }
         public EditApplicationRev FindEditApplicationRevById(string editApplicationRevId)

@@ -89,9 +89,9 @@ namespace Melrivo.Reposit.LiteDB
         public EditApplication FindEditApplicationByName(Project project, string appName)
         {
             EditApplication ret = null;
-            // Scans every edit application in the store and looks up each one's application. There
+            // Scans the project's edit applications and looks up each one's application. There
             // is no early exit, so when several match, the last one visited is returned.
-            _coreSystem.DBEngine.Query<EditApplication>().ToList().ForEach(ea =>
+            _coreSystem.DBEngine.Query<EditApplication>().Where(ea => ea.ProjectId.Equals(project.Id)).ToList().ForEach(ea =>
             {
                 Application app = FindApplicationById(ea.ApplicationId);
                 // Exact, case-sensitive name comparison, unlike the screen and step lookups below.
@@ -180,6 +180,7 @@ namespace Melrivo.Reposit.LiteDB
             // and one of the ids listed in that entry.
             LangTranslatedTextCode langTranslatedTextCode = _coreSystem.DBEngine.Query<LangTranslatedTextCode>().Where(lttc =>
                lttc.ApplicationId.Equals(application.Id) && lttc.LanguageCodeId.Equals(languageCode.Id)).FirstOrDefault();
+            if (langTranslatedTextCode == null) return null;
             return _coreSystem.DBEngine.Query<TranslatedTextCode>().Where(ttc =>
                ttc.ApplicationId.Equals(application.Id)
                && ttc.TextCodeId.Equals(textCodeId)
@@ -203,6 +204,7 @@ namespace Melrivo.Reposit.LiteDB
         {
             Application application = this.FindApplicationById(editApplication.ApplicationId);
             ApplicationRev lastAppRev = GetLastApplicationRev(application);
+            if (lastAppRev == null) return null;
             // The edit revision is found through the newest application revision, not through the
             // edit application's own list.
             return _coreSystem.DBEngine.Query<EditApplicationRev>().Where(ed => ed.ApplicationRevId.Equals(lastAppRev.Id)).FirstOrDefault();

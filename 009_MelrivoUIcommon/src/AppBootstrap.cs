@@ -68,13 +68,15 @@ namespace Melrivo.UI.common
                 // A new store is created and seeded in one pass; an existing store is only opened,
                 // so system data is never built twice.
                 _logger.Info("Create the repository");
-                prirevelReposit.Create();
+                if (!prirevelReposit.Create())
+                    throw new Exception("The repository could not be created: " + stringConnection);
                 CreateDataSystem(prirevelReposit);
                 RepositoryCreated = true;
             }
             else
             {
-                prirevelReposit.Open();
+                if (!prirevelReposit.Open())
+                    throw new Exception("The repository could not be opened: " + stringConnection);
             }
         }
 

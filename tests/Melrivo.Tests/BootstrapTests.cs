@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using Melrivo.DataModel;
 using Melrivo.Reposit.Contract;
 using Melrivo.Reposit.LiteDB;
 using Melrivo.UI.common;
@@ -25,6 +28,22 @@ namespace Melrivo.Tests
             Assert.Equal(4, reopened.SettingsMgr.ListLanguageCode().Count());
             Assert.Equal(4, reopened.ModelsMgr.GetListScreenChainModel().Count());
             ((PrirevelRepositLiteDB)reopened).Close();
+        }
+
+        [Fact]
+        public void A_store_that_cannot_be_created_or_opened_stops_the_start()
+        {
+            // The store's path as AppDataMgr joins it.
+            string folder = RepoFixture.NewTempFolder();
+            string store = folder + @"\" + DataModelDef.AppDataFolderName + @"\" + DataModelDef.DataBaseName;
+            Directory.CreateDirectory(store);
+            var boot = new AppBootstrap(folder);
+            Assert.Equal("The repository could not be created: " + store, Assert.Throws<Exception>(() => boot.Start(out _)).Message);
+            Assert.False(boot.RepositoryCreated);
+
+            Directory.Delete(store);
+            File.WriteAllBytes(store, new byte[16384]);
+            Assert.Equal("The repository could not be opened: " + store, Assert.Throws<Exception>(() => new AppBootstrap(folder).Start(out _)).Message);
         }
     }
 }

@@ -46,9 +46,20 @@ namespace Melrivo.Tests
             var app = w.Repo.BinMgr.GetListApplication().Single();
             Assert.Equal(1, w.Repo.BinMgr.GetLastApplicationRev(app).RevNum);
 
+            var appRev = w.Repo.BinMgr.GetLastApplicationRev(app);
             Assert.True(w.Core.RemoveEditApplication(editApp));
             Assert.Empty(w.Repo.BinMgr.GetListApplication());
+            Assert.Null(w.Repo.BinMgr.FindApplicationRevById(appRev.Id));
             Assert.Empty(w.Repo.EditMgr.GetListEditApplication(w.Project));
+
+            // A name is looked up in the current project only.
+            Assert.True(w.Core.CreateEditApplicationByName("App1", out editApp, out _, out _));
+            var other = new Project { Name = "Other" };
+            w.Repo.EditMgr.SaveProject(other);
+            w.Core.SetProject(other);
+            Assert.True(w.Core.CreateEditApplicationByName("App1", out EditApplication otherApp, out _, out _));
+            Assert.Equal(otherApp.Id, w.Repo.EditMgr.FindEditApplicationByName(other, "App1").Id);
+            Assert.Equal(editApp.Id, w.Repo.EditMgr.FindEditApplicationByName(w.Project, "App1").Id);
         }
 
         [Fact]
@@ -137,6 +148,8 @@ namespace Melrivo.Tests
             Assert.True(byName["tb"].ExportIt);
             Assert.Equal(new[] { 1, 0 }, new[] { byName["lb"].Position, byName["tb"].Position });
             Assert.Equal(3, ((UIStackPanel)stored.UIContainer).ListUIComponent.Count);
+            var dock = new UIDockPanel { Id = "dock", UIComponentCenter = lb.UIComponent };
+            Assert.Same(lb.UIComponent, w.Core.Helper.FindUIComponentById(dock, lb.UIComponent.Id));
 
             // A new step model leaves the components without a place until each is re-placed.
             var grid = w.Repo.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_2Col_Left_SmallRight.ToString());
@@ -244,6 +257,7 @@ namespace Melrivo.Tests
             // The English text also went to the default (French) set; "Bye" is missing in English.
             Assert.NotNull(w.Repo.BinMgr.FindTranslatedTextByTextCodeAndLangCode(app, hello.Id, frFR));
             Assert.Equal(1, i18n.GetCountMissingTranslatedTextForLanguageCode(app, w.Repo.BinMgr.FindLangTranslatedTextCodeById(app, enTexts.Id), enGB));
+            Assert.Null(w.Repo.BinMgr.FindTranslatedTextByTextCodeAndLangCode(app, hello.Id, w.Repo.SettingsMgr.FindLanguageCodeByCode("de-DE")));
 
             Assert.True(i18n.UpdateTextCodeAndTranslatedText(app, enTexts, hello, helloEn, "Hello_World", "Hello world", out _));
             Assert.Equal("Hello world", w.Repo.BinMgr.FindTranslatedTextByTextCodeAndLangCode(app, hello.Id, enGB).Text);
