@@ -22,25 +22,25 @@ namespace Melrivo.Launcher.Core
 
         public bool ExportExecResultCsv(string pathName, Application application, ApplicationRev applicationRev, ExeApplicationRev exeApplicationRev)
         {
-            // The "hh" pattern is a 12-hour clock with no AM/PM marker, so runs at 09:15 and 21:15
-            // on the same day both give "_091500".
-            string fileName = "\\exec-result_" + String.Format("{0:yyyy-MM-dd_hhmmss}", DateTime.Now) + ".csv";
+            // The "HH" pattern is a 24-hour clock, so runs at 09:15 and 21:15 on the same day give
+            // "_091500" and "_211500".
+            string fileName = "\\exec-result_" + String.Format("{0:yyyy-MM-dd_HHmmss}", DateTime.Now) + ".csv";
 
             StringBuilder sb = new StringBuilder();
 
             using (var writer = new StringWriter(sb))
             {
                 // FileMode.CreateNew throws if the file already exists, so two exports within the
-                // same second (or twelve hours apart, as above) fail rather than overwrite.
+                // same second fail rather than overwrite.
                 FileStream fs = new FileStream(pathName + fileName, FileMode.CreateNew);
                 // Disposing the StreamWriter also closes the FileStream; the StringWriter around
                 // it gets no output.
                 using (StreamWriter file = new StreamWriter(fs, Encoding.UTF8))
                 {
                     file.WriteLine("application name:" + ";" + application.Name);
-                    file.WriteLine("Creation date:" + ";" + String.Format("{0:yyyy-MM-dd_hhmmss}", application.DTCreation));
-                    file.WriteLine("Execution start date:" + ";" + String.Format("{0:yyyy-MM-dd_hhmmss}", exeApplicationRev.DTBegin));
-                    file.WriteLine("Execution end date:" + ";" + String.Format("{0:yyyy-MM-dd_hhmmss}", exeApplicationRev.DTEnd));
+                    file.WriteLine("Creation date:" + ";" + String.Format("{0:yyyy-MM-dd_HHmmss}", application.DTCreation));
+                    file.WriteLine("Execution start date:" + ";" + String.Format("{0:yyyy-MM-dd_HHmmss}", exeApplicationRev.DTBegin));
+                    file.WriteLine("Execution end date:" + ";" + String.Format("{0:yyyy-MM-dd_HHmmss}", exeApplicationRev.DTEnd));
                     file.WriteLine("Termination:" + ";" + exeApplicationRev.Termination);
                     // The header names six columns, but label, textbox and combobox lines fill
                     // five; only radio buttons fill six, because their value holds an extra ";".
@@ -94,10 +94,13 @@ namespace Melrivo.Launcher.Core
 
         /// <summary>
         /// Containers are walked recursively; any component that is not a container is treated as a
-        /// leaf.
+        /// leaf, and an empty slot is skipped.
         /// </summary>
         private void ExportCsvComponent(StreamWriter file, ExeApplicationRev exeApplicationRev, Screen screen, Step step, ExeStep exeStep, ExeUIComponentBase exeUIComponent)
         {
+            if (exeUIComponent == null)
+                return;
+
             // Container?
             ExeUIContainerBase uIContainer = exeUIComponent as ExeUIContainerBase;
             if (uIContainer != null)

@@ -28,7 +28,7 @@ namespace Melrivo.Launcher.Core
         {
             // The file name already begins with a backslash and another is added below, so the
             // path holds a double separator.
-            string fileName = "\\exec-result_" + String.Format("{0:yyyy-MM-dd_hhmmss}", DateTime.Now) + ".json";
+            string fileName = "\\exec-result_" + String.Format("{0:yyyy-MM-dd_HHmmss}", DateTime.Now) + ".json";
 
             StringBuilder sb = new StringBuilder();
 

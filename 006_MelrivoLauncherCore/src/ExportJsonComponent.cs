@@ -151,7 +151,7 @@ namespace Melrivo.Launcher.Core
                     strValue = strValue + ExeCommon.GetExeDataTableCellValue(exeDataTableCell) + "|";
                 }
                 // A row with no cells leaves the string empty, so nothing is trimmed.
-                if (strValue.Length > 1)
+                if (strValue.Length > 0)
                     strValue = strValue.Substring(0, strValue.Length - 1);
             }
             else

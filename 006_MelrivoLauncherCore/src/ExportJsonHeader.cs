@@ -23,7 +23,7 @@ namespace Melrivo.Launcher.Core
             writer.WriteValue(exeApplicationRev.Id);
 
             // ApplicationId 
-            writer.WritePropertyName("ApplicationId ");
+            writer.WritePropertyName("ApplicationId");
             writer.WriteValue(exeApplicationRev.ApplicationId);
 
             // ApplicationRevId

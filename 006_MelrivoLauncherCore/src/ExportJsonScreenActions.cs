@@ -129,7 +129,7 @@ namespace Melrivo.Launcher.Core
 
             // Drops the trailing separator added after the last cell; an empty row leaves an empty
             // string.
-            if (str.Length > 1)
+            if (str.Length > 0)
                 str = str.Substring(0, str.Length - 1);
 
             writer.WritePropertyName("ExeDataTableRowSelected");

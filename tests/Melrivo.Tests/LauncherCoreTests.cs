@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Melrivo.DataModel;
@@ -147,12 +148,15 @@ namespace Melrivo.Tests
             string folder = RepoFixture.NewTempFolder();
             string pathName = Path.Combine(folder, "out");
             var exporter = _run.Core.ExecResultExporter;
-            Assert.True(exporter.ExportExecResult(ExecResultExportType.Csv, pathName, _w.App, _w.AppRev, _run.Run()));
+            var afternoonRun = _run.Run();
+            afternoonRun.DTBegin = new DateTime(2026, 1, 1, 15, 30, 0);
+            Assert.True(exporter.ExportExecResult(ExecResultExportType.Csv, pathName, _w.App, _w.AppRev, afternoonRun));
             Assert.True(exporter.ExportExecResult(ExecResultExportType.Json, pathName, _w.App, _w.AppRev, _run.Run()));
 
             var csv = File.ReadAllLines(Directory.GetFiles(folder, "out*exec-result_*.csv").Single());
             Assert.Contains("application name:;My App", csv);
             Assert.Contains("Termination:;Normal", csv);
+            Assert.Contains("Execution start date:;2026-01-01_153000", csv);
             Assert.Contains(csv, line => line.Contains("tbUserName") && line.Contains("Bob"));
 
             var json = JObject.Parse(File.ReadAllText(Directory.GetFiles(folder, "out*exec-result_*.json").Single()));

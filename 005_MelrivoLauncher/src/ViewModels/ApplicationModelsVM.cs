@@ -50,9 +50,9 @@ namespace Melrivo.Launcher.ViewModels
             }
             set
             {
-                // Plain setter with no change notification, so a selection set from code is not
-                // pushed back to the view.
+                // The change is raised, so a selection set from code, as by Init, reaches the view.
                 _selectedApplicationVM = value;
+                RaisePropertyChanged("SelectedApplicationDescVM");
             }
         }
         #endregion public methods ============================

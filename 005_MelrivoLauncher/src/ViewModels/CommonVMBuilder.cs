@@ -344,6 +344,8 @@ namespace Melrivo.Launcher.ViewModels
 
 			foreach (UIComponentBaseVM componentVM in uiStackPanelVM.ColComponentVM)
 			{
+				// A child that could not be built is a null entry, skipped like an empty dock slot.
+				if (componentVM == null) continue;
 				uiComponentVM = FindUIComponent(componentVM, name);
 				if (uiComponentVM != null) return uiComponentVM;
 			}

@@ -150,7 +150,7 @@ namespace Melrivo.Launcher.ViewModels
             LangTranslatedTextCode selectedLangTranslatedTextCode;
             // A false return means the user cancelled the language choice, so nothing has been
             // saved or shown yet.
-            if (!ManageApplicationLanguage(out selectedLanguageCode, out selectedLangTranslatedTextCode))
+            if (!ManageApplicationLanguage(_selectedApplicationVM.ApplicationDesc, out selectedLanguageCode, out selectedLangTranslatedTextCode))
                 return;
 
             ExeApplicationRevParams exeParams = new ExeApplicationRevParams();
@@ -180,8 +180,8 @@ namespace Melrivo.Launcher.ViewModels
 
 
         /// <summary>
-        /// Only the paused selection is checked here, but DoResumeExeApplicationRevCmd also reads
-        /// the selected application.
+        /// Only the paused selection is checked here: DoResumeExeApplicationRevCmd reads the
+        /// paused run's own application.
         /// </summary>
         private bool CanDoResumeExeApplicationRevCmd()
         {
@@ -194,14 +194,13 @@ namespace Melrivo.Launcher.ViewModels
             // Get I18n params
             LanguageCode selectedLanguageCode;
             LangTranslatedTextCode selectedLangTranslatedTextCode;
-            // Both the language choice and the run name come from the application selected in the
-            // left list. They do not come from the paused run itself.
-            if (!ManageApplicationLanguage(out selectedLanguageCode, out selectedLangTranslatedTextCode))
+            // Both the language choice and the run name come from the paused run's application.
+            if (!ManageApplicationLanguage(_selectedExeApplicationRevPausedVM.ApplicationDesc, out selectedLanguageCode, out selectedLangTranslatedTextCode))
                 return;
 
             // Get Exe params
             ExeApplicationRevParams exeParams = new ExeApplicationRevParams();
-            exeParams.Name = _selectedApplicationVM.ApplicationDesc.Name;
+            exeParams.Name = _selectedExeApplicationRevPausedVM.ApplicationDesc.Name;
             exeParams.SelectedLanguageCode = selectedLanguageCode;
             exeParams.SelectedLangTranslatedTextCode = selectedLangTranslatedTextCode;
 
@@ -306,27 +305,27 @@ namespace Melrivo.Launcher.ViewModels
         }
 
         /// <summary>
-        /// Fills the language code and translated text code for the selected application. It
+        /// Fills the language code and translated text code for the given application. It
         /// returns false only when the user cancels the language dialog.
         /// </summary>
-        private bool ManageApplicationLanguage(out LanguageCode selectedLanguageCode, out LangTranslatedTextCode selectedLangTranslatedTextCode)
+        private bool ManageApplicationLanguage(Melrivo.DataModel.Application application, out LanguageCode selectedLanguageCode, out LangTranslatedTextCode selectedLangTranslatedTextCode)
         {
             // The out parameters are set to null first, so both are assigned before the early
             // return on cancel.
             selectedLanguageCode = null;
             selectedLangTranslatedTextCode = null;
             // Manage language
-            if (!_selectedApplicationVM.ApplicationDesc.I18nMgr.IsMultiLanguage || _selectedApplicationVM.ApplicationDesc.I18nMgr.ListLanguageCodeId.Count() == 1)
+            if (!application.I18nMgr.IsMultiLanguage || application.I18nMgr.ListLanguageCodeId.Count() == 1)
             {
-                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(_selectedApplicationVM.ApplicationDesc.I18nMgr.DefaultLanguageCodeId);
+                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
                 selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeById(
-                    _selectedApplicationVM.ApplicationDesc, _selectedApplicationVM.ApplicationDesc.I18nMgr.ListLangTranslatedTextCodeId.First());
+                    application, application.I18nMgr.ListLangTranslatedTextCodeId.First());
                 return true;
             }
 
             // Display list of language code
             List<DlgComboChoiceItem> listLanguageCode = new List<DlgComboChoiceItem>();
-            foreach (string languageCodeId in _selectedApplicationVM.ApplicationDesc.I18nMgr.ListLanguageCodeId)
+            foreach (string languageCodeId in application.I18nMgr.ListLanguageCodeId)
             {
                 LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
                 // Each choice is labelled with the code, a space, then the name. The LanguageCode
@@ -344,7 +343,7 @@ namespace Melrivo.Launcher.ViewModels
             // by that language.
             selectedLanguageCode = dlgChoiceOut.Object as LanguageCode;
             selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(
-                _selectedApplicationVM.ApplicationDesc, selectedLanguageCode);
+                application, selectedLanguageCode);
             return true;
         }
 
