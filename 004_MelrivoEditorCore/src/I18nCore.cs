@@ -233,12 +233,12 @@ namespace Melrivo.Editor.Core
             String translatedText_Text,
             out TranslatedTextCode translatedTextCode
         ) {
-            // UpdateTextCode's result is ignored; a rejected duplicate code still goes on to
-            // update the translation.
+            // A code already used by another TextCode is refused and false is returned; the
+            // translation is updated all the same.
             translatedTextCode = null;
 
             // Update the TextCode
-            UpdateTextCode(application, textCodeIn, textCode_Text);
+            Boolean textCodeUpdated = UpdateTextCode(application, textCodeIn, textCode_Text);
 
             // translatedTextCodeIn can be null when the translate does not
             // exists yet
@@ -252,7 +252,7 @@ namespace Melrivo.Editor.Core
                 translatedTextCode = translatedTextCodeIn;
             }
 
-            return true;
+            return textCodeUpdated;
         }
 
         public Boolean UpdateTextCode(Application application, TextCode textCode, String newCode)

@@ -14,8 +14,10 @@ namespace Melrivo.Tests
         public string Input;
         public string Choice;
         public readonly List<string> Asked = new List<string>();
+        // Answers given in turn before Answer, for a job that asks more than once.
+        public readonly Queue<CommonDlgResult> Answers = new Queue<CommonDlgResult>();
 
-        private CommonDlgResult Ask(string title) { Asked.Add(title); return Answer; }
+        private CommonDlgResult Ask(string title) { Asked.Add(title); return Answers.Count > 0 ? Answers.Dequeue() : Answer; }
         public CommonDlgResult ShowDlg(WHSize size, string title, string message, CommonDlgIcon icon, CommonDlgButtons buttons) { return Ask(title); }
         public CommonDlgResult ShowDlg(string title, string message, CommonDlgIcon icon, CommonDlgButtons buttons) { return Ask(title); }
         public CommonDlgResult ShowQuestion(WHSize size, string title, string message) { return Ask(title); }

@@ -262,6 +262,8 @@ namespace Melrivo.Tests
             Assert.True(i18n.UpdateTextCodeAndTranslatedText(app, enTexts, hello, helloEn, "Hello_World", "Hello world", out _));
             Assert.Equal("Hello world", w.Repo.BinMgr.FindTranslatedTextByTextCodeAndLangCode(app, hello.Id, enGB).Text);
             Assert.Equal(hello.Id, w.Repo.BinMgr.FindTextCodeByTextCode(app, "Hello_World").Id);
+            Assert.False(i18n.UpdateTextCodeAndTranslatedText(app, enTexts, hello, helloEn, "Bye", "Hello world", out _));
+            Assert.Equal("Hello_World", w.Repo.BinMgr.FindTextCodeById(app, hello.Id).Code);
             w.Core.CreateEditApplicationByName("App2", out EditApplication editApp2, out _, out _);
             Assert.Null(w.Repo.BinMgr.FindTextCodeByTextCode(w.Repo.BinMgr.FindApplicationById(editApp2.ApplicationId), "Hello_World"));
 

@@ -112,6 +112,47 @@ namespace Melrivo.Tests
         }
 
         [Fact]
+        public void Field_editors_open_on_the_stored_state_and_show_their_edits()
+        {
+            AppCtrlLocator.Instance.SetAppController(new EditorTestController(_w.Repo, new AnsweringDlg(), _w.Core));
+            // The screen's chain is selected, not made again from its model.
+            var screen = _w.ScreenAt(0);
+            var chain = screen.ScreenChain;
+            var chainVM = new ScreenDetail_ScreenChainVM(screen);
+            Assert.Same(chain, screen.ScreenChain);
+            Assert.Equal(chain.ScreenChainModelId, chainVM.SelectedScreenChainModelInListVM.ScreenChainModel.Id);
+
+            var step = _w.StepAt(screen, 1);
+            var radioVM = new UIRadioButtonFieldsVM(step, (UIRadioButton)Placed(step, "rdbPauvre"));
+            radioVM.Text = "Poor";
+            Assert.Equal("Poor", radioVM.Text);
+
+            // A combo box whose table was deleted opens with no table.
+            _w.Core.RemoveData(_w.App, _w.Repo.BinMgr.GetListDataTable(_w.App).Single());
+            step = _w.StepAt(screen, 0);
+            var comboVM = new UIComboBoxFieldsVM(_w.App, step, (UIComboBox)Placed(step, "cbbOuiNonNeSaisPas"));
+            Assert.Null(comboVM.SelectedDataTableInListVM);
+            Assert.Empty(comboVM.ListDataTableColumnInListVM);
+        }
+
+        [Fact]
+        public void A_label_lists_the_text_codes_that_its_language_does_not_translate_yet()
+        {
+            var i18n = _w.Core.I18nCore;
+            i18n.SetFirstLanguageToApplication(_w.App, _w.Repo.SettingsMgr.FindLanguageCodeByCode("fr-FR"));
+            var enGB = _w.Repo.SettingsMgr.FindLanguageCodeByCode("en-GB");
+            var enTexts = i18n.AddLanguageToApplication(_w.App, enGB);
+            var dlg = new AnsweringDlg { Choice = "Use/Edit existing" };
+            dlg.Answers.Enqueue(CommonDlgResult.OK);
+            dlg.Answers.Enqueue(CommonDlgResult.Cancel);
+            AppCtrlLocator.Instance.SetAppController(new EditorTestController(_w.Repo, dlg, _w.Core));
+
+            var step = _w.StepAt(_w.ScreenAt(0), 0);
+            new UILabelFieldsVM(_w.Core, _w.App, step, new UILabel("lbNew"), enTexts, enGB, null, null).EditComponentTextCmd.Execute(null);
+            Assert.Equal(new[] { "Select action", "Select TextCode" }, dlg.Asked);
+        }
+
+        [Fact]
         public void A_table_column_deleted_from_filled_rows_leaves_a_table_that_opens_again()
         {
             // The table's field editor, joined to the editor's controller as at start.

@@ -491,6 +491,8 @@ namespace Melrivo.Editor.ViewModels
 			if (cpt > 0)
 			{
 				AppCtrlLocator.AppCtrl.CommonDlg.ShowError("The new default language page has " + cpt + " translated text missing for Text Code.");
+				// The checkbox reads back the unchanged value.
+				this.RaisePropertyChanged("DefaultLanguageCodeIsChecked");
 			}
 			// Change!
 			else

@@ -151,9 +151,8 @@ namespace Melrivo.Editor.ViewModels
             return;
          }
 
-         // Cancel and an empty name both abort; a name of only spaces passes here and becomes
-         // empty after trimming.
-         if(string.IsNullOrEmpty(newColName))
+         // Cancel and an empty or blank name both abort.
+         if(string.IsNullOrWhiteSpace(newColName))
          {
             return;
          }

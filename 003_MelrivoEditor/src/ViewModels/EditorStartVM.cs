@@ -233,7 +233,7 @@ namespace Melrivo.Editor.ViewModels
          // so the details show empty values.
          _editorCore.RemoveEditApplication(_selectedApplicationVM.EditApplication);
          ListApplicationVM.Remove(_selectedApplicationVM);
-         _selectedApplicationVM                        = null;
+         SelectedApplicationVM                         = null;
          Refresh();
       }
 

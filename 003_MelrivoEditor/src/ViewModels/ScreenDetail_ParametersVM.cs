@@ -62,8 +62,8 @@ namespace Melrivo.Editor.ViewModels
         }
 
         /// <summary>
-        /// Cancelled prompt changes nothing; blank names and names already found in the application
-        /// are rejected with an error.
+        /// Cancelled prompt changes nothing; blank names and names of another screen of the
+        /// application are rejected with an error.
         /// </summary>
         private void DoEditScreenName()
         {
@@ -75,7 +75,7 @@ namespace Melrivo.Editor.ViewModels
             {
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("Error", "the screen name is wrong!");
             }
-            else if (AppCtrlLocator.AppCtrl.EditorCore.PrirevelReposit.EditMgr.FindScreenByName(_application, newName) != null)
+            else if (AppCtrlLocator.AppCtrl.EditorCore.PrirevelReposit.EditMgr.FindScreenByName(_application, newName) is Screen usedBy && usedBy.Id != _screen.Id)
             {
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("Error", "the screen name is already used by another screen!");
             }

@@ -73,8 +73,9 @@ namespace Melrivo.Editor.ViewModels
                 ListScreenChainModelInListVM.Add(item);
                 if (_screen.ScreenChain != null)
                 {
+                    // The screen's own chain is only selected, not made again from its model.
                     if (_screen.ScreenChain.ScreenChainModelId.Equals(scm.Id) == true)
-                        SetSelectedScreenChainModelInListVM(item, true);
+                        SetSelectedScreenChainModelInListVM(item, false);
                 }
             }
         }

@@ -116,9 +116,10 @@ namespace Melrivo.Editor.ViewModels
             else
             {
                 // If the stored table id is not among the application's tables, this is null and
-                // the loop below throws.
+                // the column list stays empty.
                 this._selectedDataTableInListVM = ListDataTableInListVM.Where(vm => vm.DataTable.Id.Equals(UIComboBox.DataTableId)).FirstOrDefault();
-                LoadListDataTableColumn();
+                if (this._selectedDataTableInListVM != null)
+                    LoadListDataTableColumn();
             }
 
         }

@@ -276,8 +276,8 @@ namespace Melrivo.Editor.ViewModels
             foreach(var textCodeL in existingTextCodes)
             {
                 translatedTextCode = _prirevelEditorCore.PrirevelReposit.BinMgr.FindTranslatedTextByTextCodeAndLangCode(_application, textCodeL.Id, languageCode);
-                // Throws if a text code has no translation in this language.
-                DlgComboChoiceItem cell = new DlgComboChoiceItem(textCodeL.Code + " - " + translatedTextCode.Text, textCodeL);
+                // A text code with no translation in this language is listed with an empty text.
+                DlgComboChoiceItem cell = new DlgComboChoiceItem(textCodeL.Code + " - " + translatedTextCode?.Text, textCodeL);
                 listItems.Add(cell);
             }
 

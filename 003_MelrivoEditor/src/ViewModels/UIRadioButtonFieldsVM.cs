@@ -42,10 +42,10 @@ namespace Melrivo.Editor.ViewModels
             }
             set
             {
-                // The cached _text is not updated, so the getter keeps returning the value read at
-                // construction.
+                _text = value;
                 this.UIRadioButton.Text = value;
                 AppCtrlLocator.AppCtrl.EditorCore.PrirevelReposit.BinMgr.UpdateStep(_step);
+                RaisePropertyChanged("Text");
             }
         }
 
