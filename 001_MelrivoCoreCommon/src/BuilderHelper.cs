@@ -647,7 +647,7 @@ namespace Melrivo.Core.Common
             foreach (string rowId in dataTable.ListRowId)
             {
                 DataTableRow dtr = _prirevelReposit.BinMgr.FindDataTableRowById(application, dataTable.Id, rowId);
-                DataTableCellBase dtcb = CreateDataTableCellInRow(dtr, dtcs);
+                CreateDataTableCellInRow(dtr, dtcs);
                 _prirevelReposit.BinMgr.UpdateDataTableRow(dtr);
             }
 
@@ -691,7 +691,7 @@ namespace Melrivo.Core.Common
             // Create a cell in row for each column
             foreach (DataTableColumnBase col in dt.ListColumn)
             {
-                DataTableCellBase cell = CreateDataTableCellInRow(dtrNew, col);
+                CreateDataTableCellInRow(dtrNew, col);
             }
             _prirevelReposit.BinMgr.UpdateDataTableRow(dtrNew);
 

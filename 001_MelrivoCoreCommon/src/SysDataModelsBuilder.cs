@@ -41,7 +41,8 @@ namespace Melrivo.Core.Common
             ScreenModel standardscreenmodel = new ScreenModel();
             standardscreenmodel.Name = ScreenModelType.BuiltIn_Standard.ToString();
             standardscreenmodel.SetIsBuiltIn();
-            standardscreenmodel.UIContainer = new UIDockPanel();
+            UIDockPanel root = new UIDockPanel();
+            standardscreenmodel.UIContainer = root;
             standardscreenmodel.UIContainer.Name = "Root";
             // The centre panel stacks vertically and stretches across the width, so steps placed
             // there fill the screen from the top down.
@@ -52,31 +53,31 @@ namespace Melrivo.Core.Common
                 HorAlignement = UIHorAlignement.Stretch,
                 VertAlignement = UIVertAlignement.Top
             };
-            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentCenter = center;
+            root.UIComponentCenter = center;
             UIStackPanel bottom = new UIStackPanel()
             {
                 Name = "Bottom",
                 Orientation = UIOrientation.Horizontal
             };
-            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentBottom = bottom;
+            root.UIComponentBottom = bottom;
             UIStackPanel top = new UIStackPanel()
             {
                 Name = "Top",
                 Orientation = UIOrientation.Horizontal
             };
-            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentTop = top;
+            root.UIComponentTop = top;
             UIStackPanel left = new UIStackPanel()
             {
                 Name = "Left",
                 Orientation = UIOrientation.Horizontal
             };
-            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentLeft = left;
+            root.UIComponentLeft = left;
             UIStackPanel right = new UIStackPanel()
             {
                 Name = "Right",
                 Orientation = UIOrientation.Horizontal
             };
-            (standardscreenmodel.UIContainer as UIDockPanel).UIComponentRight = right;
+            root.UIComponentRight = right;
             // PanelName must match the Name of one of the panels above: steps go into "Center" and
             // the navigation bar into "Bottom". Renaming a panel without changing this place
             // breaks the match.
@@ -135,19 +136,12 @@ namespace Melrivo.Core.Common
             cmdModelPause.TextCode = "Pause";
             model.ListScreenChainCmdModel.Add(cmdModelPause);
 
-            // This container is replaced further down before saving, so only the second one is
-            // stored.
-            UIStackPanel uiContainer = new UIStackPanel();
-            uiContainer.Orientation = UIOrientation.Horizontal;
-            uiContainer.HorAlignement = UIHorAlignement.Right;
-            model.UIContainer = uiContainer;
-
             ScreenChainCmdModel cmdModelAbort = new ScreenChainCmdModel();
             cmdModelAbort.ScreenChainCmdType = ScreenChainCmdType.Abort;
             cmdModelAbort.TextCode = "Abort";
             model.ListScreenChainCmdModel.Add(cmdModelAbort);
 
-            uiContainer = new UIStackPanel();
+            UIStackPanel uiContainer = new UIStackPanel();
             uiContainer.Orientation = UIOrientation.Horizontal;
             uiContainer.HorAlignement = UIHorAlignement.Right;
             model.UIContainer = uiContainer;
