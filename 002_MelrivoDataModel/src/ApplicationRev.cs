@@ -28,9 +28,9 @@ namespace Melrivo.DataModel
 		/// <summary>
 		/// Always returns true; duplicates are accepted.
 		/// </summary>
-		public bool AddScreenInAppRev(ScreenInAppRev srca)
+		public bool AddScreenInAppRev(ScreenInAppRev screenInAppRev)
 		{
-			ListScreenInAppRev.Add(srca);
+			ListScreenInAppRev.Add(screenInAppRev);
 			return true;
 		}
 
