@@ -128,11 +128,11 @@ namespace Melrivo.Editor.Controllers
         void Init()
         {
 
-            Melrivo.DataModel.Edit.Project proj =  _prirevelResposit.EditMgr.FindProjectByName("$$$_Default");
+            Melrivo.DataModel.Edit.Project proj =  _prirevelResposit.EditMgr.FindProjectByName(DataModelDef.ProjectNameDefault);
             if (proj == null)
             {
                 proj = new Project();
-                proj.Name = "$$$_Default";
+                proj.Name = DataModelDef.ProjectNameDefault;
                 _prirevelResposit.EditMgr.SaveProject(proj);
             }
 
@@ -161,9 +161,9 @@ namespace Melrivo.Editor.Controllers
             // Already confirmed, so the user is not asked twice.
             if (_appState == AppState.Closing) return true;
 
-            string txt01 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftTitle.ToString());
-            string txt02 = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftText.ToString());
-            CommonDlgResult res = _commonDlg.ShowDlg(txt01, txt02, CommonDlgIcon.Question, CommonDlgButtons.YesNo);
+            string caption = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftTitle.ToString());
+            string question = AppCtrlLocator.AppCtrl.EditorCore.MainResxProvider.GetText(DataModel.DataModelDef.SystemTextCode.DlgBoxExitSoftText.ToString());
+            CommonDlgResult res = _commonDlg.ShowDlg(caption, question, CommonDlgIcon.Question, CommonDlgButtons.YesNo);
             if (res != CommonDlgResult.Yes)
                 return false;
 

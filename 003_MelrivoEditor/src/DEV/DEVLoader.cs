@@ -25,9 +25,9 @@ namespace Melrivo.Editor.DEV
 
     public void CreateContent()
     {
-      // The demo application goes into the project named "$$$_Default"; the lookup result is
+      // The demo application goes into the default project; the lookup result is
       // passed on without a check.
-      var editProject = _appCtrl.PrirevelResposit.EditMgr.FindProjectByName("$$$_Default");
+      var editProject = _appCtrl.PrirevelResposit.EditMgr.FindProjectByName(DataModelDef.ProjectNameDefault);
 
       CreateApplication_MyApp(editProject);
     }

@@ -27,7 +27,7 @@ namespace Melrivo.Editor.ViewModels
         }
         #endregion
 
-        #region Properties of tte class
+        #region Properties of the class
         public UIRadioButton UIRadioButton
         {
             get;
@@ -61,7 +61,7 @@ namespace Melrivo.Editor.ViewModels
         }
         #endregion
 
-        #region Methields of the class
+        #region Methods of the class
         void SetIsChecked(bool? isChecked)
         {
             AppCtrlLocator.AppCtrl.EditorCore.SetIsChecked(_step, UIRadioButton, isChecked);
