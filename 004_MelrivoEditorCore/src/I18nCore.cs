@@ -167,11 +167,11 @@ namespace Melrivo.Editor.Core
             // Only the first TranslatedTextCode matching the TextCode is removed; the loop stops
             // at it.
             Boolean found = false;
-            TranslatedTextCode _tTextCode = null;
+            TranslatedTextCode translatedTextCode = null;
             foreach (var ttextCodeId in langTranslatedTextCode.ListTranslatedTextCodeId)
             {
-                _tTextCode = _prirevelReposit.BinMgr.FindTranslatedTextCodeById(application, ttextCodeId);
-                if (_tTextCode.TextCodeId.Equals(textCode.Id))
+                translatedTextCode = _prirevelReposit.BinMgr.FindTranslatedTextCodeById(application, ttextCodeId);
+                if (translatedTextCode.TextCodeId.Equals(textCode.Id))
                 {
                     _prirevelReposit.BinMgr.RemoveTranslatedTextCodeById(ttextCodeId);
                     found = true;
@@ -182,7 +182,7 @@ namespace Melrivo.Editor.Core
             {
                 // The list is changed after the loop ends, because changing it while enumerating
                 // it would throw.
-                langTranslatedTextCode.RemoveTranslatedTextCode(_tTextCode);
+                langTranslatedTextCode.RemoveTranslatedTextCode(translatedTextCode);
                 _prirevelReposit.BinMgr.UpdateLangTranslatedTextCode(langTranslatedTextCode);
             }
 

@@ -69,18 +69,15 @@ namespace Melrivo.Editor.Core
     {
       // The step, screen and chain model defaults are looked up by the enum member's name, so
       // renaming a member changes which stored model is found.
-      var stepModel = _prirevelReposit.ModelsMgr.FindStepModelByName(DataModelDef.StepModelType.BuiltIn_Default.ToString());
-      return stepModel;
+      return _prirevelReposit.ModelsMgr.FindStepModelByName(DataModelDef.StepModelType.BuiltIn_Default.ToString());
     }
     public ScreenModel GetDefaultScreenModel()
     {
-      var stepModel = _prirevelReposit.ModelsMgr.FindScreenModelByName(DataModelDef.ScreenModelType.BuiltIn_Standard.ToString());
-      return stepModel;
+      return _prirevelReposit.ModelsMgr.FindScreenModelByName(DataModelDef.ScreenModelType.BuiltIn_Standard.ToString());
     }
     public ScreenChainModel GetDefaultScreenChainModel()
     {
-      var stepModel = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(DataModelDef.ScreenChainModelType.BuiltIn_PrevNextAbort.ToString());
-      return stepModel;
+      return _prirevelReposit.ModelsMgr.FindScreenChainModelByName(DataModelDef.ScreenChainModelType.BuiltIn_PrevNextAbort.ToString());
     }
 
 
@@ -150,8 +147,7 @@ namespace Melrivo.Editor.Core
     public bool RemoveEditApplication(EditApplication editApplication)
     {
       // Removal is scoped to the current project, so SetProject must have been called first.
-      var r = _prirevelReposit.EditMgr.RemoveEditApplication(_currProject, editApplication);
-      return r;
+      return _prirevelReposit.EditMgr.RemoveEditApplication(_currProject, editApplication);
     }
 
     ////////////////////////////////////////////////////////////////
@@ -180,16 +176,14 @@ namespace Melrivo.Editor.Core
     /// </summary>
     public DataTableRow CreateDataTableRow(Application application, DataTable dataTable)
     {
-      var row = _builderHelper.CreateDataTableRowWithCells(dataTable);
-      return row;
+      return _builderHelper.CreateDataTableRowWithCells(dataTable);
     }
     /// <summary>
     /// Create a new DataTable column
     /// </summary>
     public DataTableColumnBase CreateDataTableColumn(Application application, DataTable dataTable, string newColName)
     {
-      var dtColumn = _builderHelper.CreateDataTableColumnString(application, dataTable, newColName);
-      return dtColumn;
+      return _builderHelper.CreateDataTableColumnString(application, dataTable, newColName);
     }
     public bool DeleteDataTableColumn(Application application, DataTable dataTable, DataTableColumnBase column)
     {
@@ -288,8 +282,7 @@ namespace Melrivo.Editor.Core
       //  Screen order in app rev
       var order = applicationRev.ListScreenInAppRev.Count;
 
-      var r = _builderHelper.CreateScreen(application, applicationRev, screenModel, screenName, order, out screen, out screenInAppRev);
-      return r;
+      return _builderHelper.CreateScreen(application, applicationRev, screenModel, screenName, order, out screen, out screenInAppRev);
     }
 
     public bool RemoveScreenFromApplicationRev(Application application, ApplicationRev applicationRev, ScreenInAppRev screenInAppRev)
@@ -486,7 +479,7 @@ namespace Melrivo.Editor.Core
       if (componentType == ComponentType.Label)
       {
         component = new UILabel(componentName);
-        (component as UILabel).Name=componentName;
+        component.Name=componentName;
       }
       if (componentType == ComponentType.Combobox)
       {
@@ -668,8 +661,7 @@ namespace Melrivo.Editor.Core
     /// </summary>
     public bool RemoveData(Application application, DataBase data)
     {
-      var r=_prirevelReposit.EditMgr.RemoveData(data);
-      return r;
+      return _prirevelReposit.EditMgr.RemoveData(data);
     }
     //---------------------------------------------------------------------------------------------
     //  Matching for search
