@@ -237,12 +237,12 @@ namespace Melrivo.Launcher.Controllers
             _stepVMBuilder = new StepVMBuilder(RunnerCore, _commonVMBuilder);
             _screenChainVMBuilder = new ScreenChainVMBuilder(RunnerCore.DoActionUIButtonIsFired, _commonVMBuilder);
 
-            UCRunApplicationVM ucRunApplicationvVM = new UCRunApplicationVM(CommonDlg, RunnerCore, _screenVMBuilder, _screenChainVMBuilder, _stepVMBuilder);
+            UCRunApplicationVM ucRunApplicationVM = new UCRunApplicationVM(CommonDlg, RunnerCore, _screenVMBuilder, _screenChainVMBuilder, _stepVMBuilder);
             // Shown and hooked up before StartRun, so a run that ends inside StartRun itself
             // switches back to the start view.
-            _mainVM.ContentVM = ucRunApplicationvVM;
-            ucRunApplicationvVM.ActionExecutionEnds = ActionExecutionEnds;
-            ucRunApplicationvVM.StartRun();
+            _mainVM.ContentVM = ucRunApplicationVM;
+            ucRunApplicationVM.ActionExecutionEnds = ActionExecutionEnds;
+            ucRunApplicationVM.StartRun();
             return _mainVM.ContentVM;
         }
 
