@@ -149,8 +149,7 @@ namespace Melrivo.Launcher.Core
                 return BuildExeUILabel(componentSrc as UILabel);
             else if (componentSrc is UIComboBox)
             {
-                ExeUIComboBox exeUIComboBox = BuildExeUIComboBox(componentSrc as UIComboBox);
-                return exeUIComboBox;
+                return BuildExeUIComboBox(componentSrc as UIComboBox);
             }
             else if (componentSrc is UITextBox)
             {
@@ -194,8 +193,7 @@ namespace Melrivo.Launcher.Core
             if (cell is DataTableCellString)
             {
                 DataTableCellString dataTableCell = cell as DataTableCellString;
-                ExeDataTableCellString exeCell = new ExeDataTableCellString(columnId, exeRowId, dataTableCell.Value);
-                return exeCell;
+                return new ExeDataTableCellString(columnId, exeRowId, dataTableCell.Value);
             }
             return null;
         }

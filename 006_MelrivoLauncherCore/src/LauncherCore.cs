@@ -220,8 +220,8 @@ namespace Melrivo.Launcher.Core
 			//Suppression des objet liés
 			foreach (String rdId in exeApplicationRev.ListExeRunEpochId)
 			{
-				ExeApplicationRevRunEpoch eervs = _prirevelReposit.ExecResult.FindExeRunEpochById(rdId);
-				_prirevelReposit.ExecResult.RemoveExeApplicationRevRunEpoch(eervs);
+				ExeApplicationRevRunEpoch exeRunEpoch = _prirevelReposit.ExecResult.FindExeRunEpochById(rdId);
+				_prirevelReposit.ExecResult.RemoveExeApplicationRevRunEpoch(exeRunEpoch);
 			}
 			return _prirevelReposit.ExecResult.RemoveExeApplicationRev(exeApplicationRev);
 		}
@@ -232,8 +232,8 @@ namespace Melrivo.Launcher.Core
 		#region Private methods
 
 		/// <summary>
-		/// Runs stages until one reports that nothing more is to be done; over 1000 stages in one
-		/// call counts as a loop and throws.
+		/// Runs stages until one reports that nothing more is to be done; over RunnerExecStepCountMax
+		/// stages in one call counts as a loop and throws.
 		/// </summary>
 		private void ExecAllNextRunStage(RunStageCtxBase runStageCtx)
 		{
@@ -245,9 +245,9 @@ namespace Melrivo.Launcher.Core
 				RunStageCtxBase runStageCtxNext;
 				fOn = ExecNextRunStage(runStageCtx, out runStageCtxNext);
 				runStageCtx = runStageCtxNext;
-				if (iCounter > 1000)
+				if (iCounter > DataModelDef.RunnerExecStepCountMax)
 				{
-					logger.Error("Execution step count overflow!, max value is reached=" + 1000);
+					logger.Error("Execution step count overflow!, max value is reached=" + DataModelDef.RunnerExecStepCountMax);
 					throw new Exception("Internal error during the execution!");
 				}
 			}
@@ -422,9 +422,9 @@ namespace Melrivo.Launcher.Core
 			_execMgr.StartResumeApplicationRev(_currExeApplicationRev, currExeApplicationRevRunEpoch);
 
 			//Und on reprend le dernierscreen montré d'apres le datetime
-			ExeScreen lastExeSCreen = _execMgr.FindLastExeScreenByDTBegin(lastExeRunEpoch);
+			ExeScreen lastExeScreen = _execMgr.FindLastExeScreenByDTBegin(lastExeRunEpoch);
 			// FirstOrDefault gives null if that screen is no longer in the revision.
-			_currScreenInAppRev = _currlistScreenInAppRev.Where(siap => siap.Id.Equals(lastExeSCreen.ScreenInAppRevId)).FirstOrDefault();
+			_currScreenInAppRev = _currlistScreenInAppRev.Where(siap => siap.Id.Equals(lastExeScreen.ScreenInAppRevId)).FirstOrDefault();
 			return new RunStageCtxDisplayScreen(_currApplication,_currScreenInAppRev, LauncherCoreDef.RunExecScreenType.Replay);
 			
 		}
