@@ -36,14 +36,14 @@ namespace Melrivo.Reposit.InMemory
         /// </summary>
         public IEnumerable<DataTable> GetListDataTable(Application application)
         {
-            List<DataTable> ldt = new List<DataTable>();
+            List<DataTable> listDataTable = new List<DataTable>();
             foreach(var dt in _listData.Where(dt => dt.ApplicationId.Equals(application.Id)))
             {
-                var ddt = dt as DataTable;
-                if (ddt != null)
-                    ldt.Add(ddt);
+                var dataTable = dt as DataTable;
+                if (dataTable != null)
+                    listDataTable.Add(dataTable);
             }
-            return ldt;
+            return listDataTable;
         }
         public Application FindApplicationByName(string appName)
         {
@@ -422,7 +422,7 @@ namespace Melrivo.Reposit.InMemory
         /// </summary>
         public bool RemoveTextCodeById(string textCodeId)
         {
-            var tc = _listTextCode.Where(ttcId => ttcId.Id.Equals(textCodeId)).FirstOrDefault();
+            var tc = _listTextCode.Where(textCode => textCode.Id.Equals(textCodeId)).FirstOrDefault();
             if (tc == null)
                 return false;
 
@@ -432,7 +432,7 @@ namespace Melrivo.Reposit.InMemory
 
         public bool RemoveTranslatedTextCodeById(string translatedTextCodeId)
         {
-            var ttc = _listTranslatedTextCode.Where(ttcId => ttcId.Id.Equals(translatedTextCodeId)).FirstOrDefault();
+            var ttc = _listTranslatedTextCode.Where(translatedTextCode => translatedTextCode.Id.Equals(translatedTextCodeId)).FirstOrDefault();
             if (ttc == null)
                 return false;
 
