@@ -43,15 +43,12 @@ namespace Melrivo.Reposit.InMemory
 
         public ExeScreen FindPrevExeScreenByDTBegin(ExeApplicationRev exeApplicationRev, ExeScreen exeScreen)
         {
-            ExeApplicationRevRunEpoch epoch = _listExeRunEpoch.Where(e => e.Id.Equals(exeScreen.ExeRunEpochId)).FirstOrDefault();
             // Latest screen that began strictly earlier within any epoch of this application
-            // revision; an equal DTBegin does not count. The epoch lookup above is not used in the
-            // result.
+            // revision; an equal DTBegin does not count.
             return _listExeScreen.OrderBy(ps => ps.DTBegin).Where(p => p.DTBegin < exeScreen.DTBegin && exeApplicationRev.ListExeRunEpochId.Contains(p.ExeRunEpochId)).LastOrDefault();
         }
         public ExeScreen FindPrevExeScreenSameScreen(ExeApplicationRev exeApplicationRev, ExeScreen exeScreen)
         {
-            ExeApplicationRevRunEpoch epoch = _listExeRunEpoch.Where(e => e.Id.Equals(exeScreen.ExeRunEpochId)).FirstOrDefault();
             // As above, but limited to earlier recordings of the same ScreenId, e.g. the previous
             // visit to one screen in a later run.
             return _listExeScreen.OrderBy(exeS => exeS.DTBegin).
