@@ -186,10 +186,10 @@ namespace Melrivo.Reposit.LiteDB
                && ttc.TextCodeId.Equals(textCodeId)
                && langTranslatedTextCode.ListTranslatedTextCodeId.Contains(ttc.Id)).FirstOrDefault();
         }
-        public TranslatedTextCode FindTranslatedTextCodeById(Application application, string TranslatedTextCodeId)
+        public TranslatedTextCode FindTranslatedTextCodeById(Application application, string translatedTextCodeId)
         {
             return _coreSystem.DBEngine.Query<TranslatedTextCode>().Where(ttc => ttc.ApplicationId.Equals(application.Id)
-            && ttc.Id.Equals(TranslatedTextCodeId)).FirstOrDefault();
+            && ttc.Id.Equals(translatedTextCodeId)).FirstOrDefault();
         }
 
         public ApplicationRev GetLastApplicationRev(Application application)

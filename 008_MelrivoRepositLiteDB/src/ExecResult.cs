@@ -84,7 +84,6 @@ namespace Melrivo.Reposit.LiteDB
         /// </summary>
         public ExeScreen FindPrevExeScreenByDTBegin(ExeApplicationRev exeApplicationRev, ExeScreen exeScreen)
         {
-            ExeApplicationRevRunEpoch PrevExeRunEpoch = _coreSystem.DBEngine.Query<ExeApplicationRevRunEpoch>().Where(e => e.Id.Equals(exeScreen.ExeRunEpochId)).FirstOrDefault();
             return _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin).Where(p => p.DTBegin < exeScreen.DTBegin && p.Id != exeScreen.Id && exeApplicationRev.ListExeRunEpochId.Contains(p.ExeRunEpochId)).LastOrDefault();
         }
 
@@ -95,10 +94,8 @@ namespace Melrivo.Reposit.LiteDB
         /// </summary>
         public ExeScreen FindPrevExeScreenSameScreen(ExeApplicationRev exeApplicationRev, ExeScreen exeScreen)
         {
-            ExeApplicationRevRunEpoch PrevExeRunEpoch = _coreSystem.DBEngine.Query<ExeApplicationRevRunEpoch>().Where(e => e.Id.Equals(exeScreen.ExeRunEpochId)).FirstOrDefault();
             var sortedByExeScreenDTBegin = _coreSystem.DBEngine.Query<ExeScreen>().ToList().OrderBy(es => es.DTBegin);
-            var PreExeScreen = sortedByExeScreenDTBegin.Where(es => es.DTBegin < exeScreen.DTBegin && es.ScreenId.Equals(exeScreen.ScreenId) && es.Id != exeScreen.Id && exeApplicationRev.ListExeRunEpochId.Contains(es.ExeRunEpochId)).LastOrDefault();
-            return PreExeScreen;
+            return sortedByExeScreenDTBegin.Where(es => es.DTBegin < exeScreen.DTBegin && es.ScreenId.Equals(exeScreen.ScreenId) && es.Id != exeScreen.Id && exeApplicationRev.ListExeRunEpochId.Contains(es.ExeRunEpochId)).LastOrDefault();
         }
 
         /// <summary>

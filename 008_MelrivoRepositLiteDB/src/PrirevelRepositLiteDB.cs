@@ -60,7 +60,7 @@ namespace Melrivo.Reposit.LiteDB
 				
 				return true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return false;
 			}
@@ -85,7 +85,7 @@ namespace Melrivo.Reposit.LiteDB
 
 				return true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return false;
 			}
