@@ -57,7 +57,6 @@ namespace Melrivo.Core.Common.DEV
             ScreenModel screenModelStd = _prirevelReposit.ModelsMgr.FindScreenModelByName(ScreenModelType.BuiltIn_Standard.ToString());
             // screen chain models
             ScreenChainModel screenChainModelStart = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextAbort.ToString());
-            ScreenChainModel screenChainModelCentral = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevNextAbort.ToString());
             ScreenChainModel screenChainModelEndSuccess = _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevEnd.ToString());
             // step models
             StepModel stepModelGrid2Col1Line = _prirevelReposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_2Col_Left_SmallRight.ToString());
