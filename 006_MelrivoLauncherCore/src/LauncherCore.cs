@@ -460,8 +460,7 @@ namespace Melrivo.Launcher.Core
 			ExeScreen currExeScreen = _execMgr.FindPrevExeScreenByDTBegin();
 			if (currExeScreen == null)
 			{
-				// This error is not reported; only the dialog is shown and the run waits.
-				ErrorRunner error = new ErrorRunner(LauncherCoreDef.ErrorCore.NoPreviousScreenPresent.ToString());
+				// No error is reported; only the dialog is shown and the run waits.
 				DialogBoxDesc dialogBoxDesc = new DialogBoxDesc
 				{
 					DialogBoxType = DialogBoxType.ErrorNoPreviousScreenExists,
