@@ -10,9 +10,9 @@ namespace Melrivo.Core.Common
     {
         IPrirevelReposit _prirevelReposit = null;
 
-        public BuilderHelper(IPrirevelReposit prirevelResposit)
+        public BuilderHelper(IPrirevelReposit prirevelReposit)
         {
-            _prirevelReposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
         }
 
         public IPrirevelReposit PrirevelReposit

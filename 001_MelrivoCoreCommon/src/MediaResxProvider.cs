@@ -9,12 +9,12 @@ namespace Melrivo.Core.Common
     /// </summary>
     public class MediaResxProvider
     {
-        private IPrirevelReposit _prirevelResposit;
+        private IPrirevelReposit _prirevelReposit;
         private TextResxProvider _textResxProvider;
 
-        public MediaResxProvider(IPrirevelReposit prirevelResposit)
+        public MediaResxProvider(IPrirevelReposit prirevelReposit)
         {
-            _prirevelResposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
             _textResxProvider = new TextResxProvider();
         }
 

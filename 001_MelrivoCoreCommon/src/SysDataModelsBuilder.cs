@@ -11,11 +11,11 @@ namespace Melrivo.Core.Common
     /// </summary>
     public class SysDataModelsBuilder
     {
-        private IPrirevelReposit _prirevelResposit;
+        private IPrirevelReposit _prirevelReposit;
 
-        public SysDataModelsBuilder(IPrirevelReposit prirevelResposit)
+        public SysDataModelsBuilder(IPrirevelReposit prirevelReposit)
         {
-            _prirevelResposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace Melrivo.Core.Common
         private void CreateBuiltIn_ScreenModel_Standard()
         {
             // Skip when a screen template named "BuiltIn_Standard" is already stored.
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenModelByName(ScreenModelType.BuiltIn_Standard.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindScreenModelByName(ScreenModelType.BuiltIn_Standard.ToString())))
                 return;
             ScreenModel standardscreenmodel = new ScreenModel();
             standardscreenmodel.Name = ScreenModelType.BuiltIn_Standard.ToString();
@@ -87,13 +87,13 @@ namespace Melrivo.Core.Common
             standardscreenmodel.PlaceScreenChain = new ScreenItemPlace();
             standardscreenmodel.PlaceScreenChain.ScreenItemType = ScreenItemType.ScreenChain;
             standardscreenmodel.PlaceScreenChain.PanelName = "Bottom";
-            _prirevelResposit.ModelsMgr.SaveScreenModel(standardscreenmodel);
+            _prirevelReposit.ModelsMgr.SaveScreenModel(standardscreenmodel);
         }
 
         private void CreateBuiltIn_ScreenChainModel_NextAbort()
         {
             // Skip when a navigation bar named "BuiltIn_NextAbort" is already stored.
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextAbort.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextAbort.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
@@ -115,12 +115,12 @@ namespace Melrivo.Core.Common
             uiContainer.Orientation = UIOrientation.Horizontal;
             uiContainer.HorAlignement = UIHorAlignement.Right;
             model.UIContainer = uiContainer;
-            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+            _prirevelReposit.ModelsMgr.SaveScreenChainModel(model);
         }
 
         private void CreateBuiltIn_ScreenChainModel_NextPauseAbort()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextPauseAbort.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_NextPauseAbort.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
@@ -145,7 +145,7 @@ namespace Melrivo.Core.Common
             uiContainer.Orientation = UIOrientation.Horizontal;
             uiContainer.HorAlignement = UIHorAlignement.Right;
             model.UIContainer = uiContainer;
-            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+            _prirevelReposit.ModelsMgr.SaveScreenChainModel(model);
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_ScreenChainModel_PrevEnd()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevEnd.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevEnd.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
@@ -173,7 +173,7 @@ namespace Melrivo.Core.Common
             uiContainer.Orientation = UIOrientation.Horizontal;
             uiContainer.HorAlignement = UIHorAlignement.Right;
             model.UIContainer = uiContainer;
-            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+            _prirevelReposit.ModelsMgr.SaveScreenChainModel(model);
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_ScreenChainModel_PrevNextAbort()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevNextAbort.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindScreenChainModelByName(ScreenChainModelType.BuiltIn_PrevNextAbort.ToString())))
                 return;
             ScreenChainModel model = new ScreenChainModel();
 
@@ -207,7 +207,7 @@ namespace Melrivo.Core.Common
             uiContainer.Orientation = UIOrientation.Horizontal;
             uiContainer.HorAlignement = UIHorAlignement.Right;
             model.UIContainer = uiContainer;
-            _prirevelResposit.ModelsMgr.SaveScreenChainModel(model);
+            _prirevelReposit.ModelsMgr.SaveScreenChainModel(model);
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_StepModel_Default()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_Default.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_Default.ToString())))
                 return;
             StepModel stepmodel = new StepModel();
             stepmodel.Name = StepModelType.BuiltIn_Default.ToString();
@@ -228,7 +228,7 @@ namespace Melrivo.Core.Common
             StepItemPlace place = new StepItemPlace();
             place.PanelName = "Root";
             stepmodel.AddStepItemPlace(place);
-            _prirevelResposit.ModelsMgr.SaveStepModel(stepmodel);
+            _prirevelReposit.ModelsMgr.SaveStepModel(stepmodel);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace Melrivo.Core.Common
         /// </summary>
         private void CreateBuiltIn_StepModel_2Col_Left_SmallRight()
         {
-            if (!(null == _prirevelResposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_2Col_Left_SmallRight.ToString())))
+            if (!(null == _prirevelReposit.ModelsMgr.FindStepModelByName(StepModelType.BuiltIn_2Col_Left_SmallRight.ToString())))
                 return;
             StepModel stepmodel = new StepModel();
             stepmodel.Name = StepModelType.BuiltIn_2Col_Left_SmallRight.ToString();
@@ -264,7 +264,7 @@ namespace Melrivo.Core.Common
             StepItemPlace placeright = new StepItemPlace();
             placeright.PanelName = "Right";
             stepmodel.AddStepItemPlace(placeright);
-            _prirevelResposit.ModelsMgr.SaveStepModel(stepmodel);
+            _prirevelReposit.ModelsMgr.SaveStepModel(stepmodel);
         }
 
     }

@@ -11,9 +11,9 @@ namespace Melrivo.Core.Common.DEV
         private IPrirevelReposit _prirevelReposit;
         private BuilderHelper _builderHelper;
 
-        public DEVContentBuilder(IPrirevelReposit prirevelResposit)
+        public DEVContentBuilder(IPrirevelReposit prirevelReposit)
         {
-            _prirevelReposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
 
             _builderHelper = new BuilderHelper(_prirevelReposit);
         }
