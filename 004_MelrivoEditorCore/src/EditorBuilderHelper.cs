@@ -7,7 +7,7 @@ namespace Melrivo.Editor.Core
 {
   public class EditorBuilderHelper : BuilderHelper
   {
-    public EditorBuilderHelper(IPrirevelReposit prirevelResposit) : base(prirevelResposit)
+    public EditorBuilderHelper(IPrirevelReposit prirevelReposit) : base(prirevelReposit)
     {
 
     }

@@ -29,17 +29,17 @@ namespace Melrivo.Editor.Core
     private EditorActionType _editorActionType = EditorActionType.NotSet;
     private EditApplication _currEditApplication = null;
     private EditApplicationRev _currEditApplicationRev = null;
-    public PrirevelEditorCore(IPrirevelReposit prirevelResposit)
+    public PrirevelEditorCore(IPrirevelReposit prirevelReposit)
     {
-      _prirevelReposit = prirevelResposit;
-      _builderHelper = new EditorBuilderHelper(prirevelResposit);
-      _searchMgr = new SearchMgr(prirevelResposit);
-      _runConsistencyMgr = new RunConsistencyMgr(prirevelResposit);
-      _I18nCore = new I18nCore(prirevelResposit, _builderHelper);
+      _prirevelReposit = prirevelReposit;
+      _builderHelper = new EditorBuilderHelper(prirevelReposit);
+      _searchMgr = new SearchMgr(prirevelReposit);
+      _runConsistencyMgr = new RunConsistencyMgr(prirevelReposit);
+      _I18nCore = new I18nCore(prirevelReposit, _builderHelper);
       // The main resource provider starts on the language found for the default application
       // language code, so its lookups follow that language until another one is set.
       var langCode = _prirevelReposit.SettingsMgr.FindLanguageCodeByCode(DataModelDef.DefAppLanguageCode);
-      _mainResxProvider = new MediaResxProvider(prirevelResposit);
+      _mainResxProvider = new MediaResxProvider(prirevelReposit);
       _mainResxProvider.SetCurrentLanguageCode(langCode);
     }
 
