@@ -15,9 +15,9 @@ namespace Melrivo.Launcher.Core
         ExeApplicationRevRunEpoch _exeRunEpoch;
         ExeScreen _exeScreen;
 
-        public ExecMgr(IPrirevelReposit prirevelResposit)
+        public ExecMgr(IPrirevelReposit prirevelReposit)
         {
-            _prirevelReposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
         }
 
         public ExeApplicationRev CurrExeApplicationRev

@@ -12,9 +12,9 @@ namespace Melrivo.Launcher.Core
         ExportJson _exportJson;
         ExportCsv _exportCsv;
 
-        public ExecResultExporter(IPrirevelReposit prirevelResposit)
+        public ExecResultExporter(IPrirevelReposit prirevelReposit)
         {
-            _prirevelReposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
             _exportJson = new ExportJson(_prirevelReposit);
             _exportCsv = new ExportCsv(_prirevelReposit);
         }

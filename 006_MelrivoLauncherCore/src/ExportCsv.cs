@@ -15,9 +15,9 @@ namespace Melrivo.Launcher.Core
     {
         IPrirevelReposit _prirevelReposit;
 
-        public ExportCsv(IPrirevelReposit prirevelResposit)
+        public ExportCsv(IPrirevelReposit prirevelReposit)
         {
-            _prirevelReposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
         }
 
         public bool ExportExecResultCsv(string pathName, Application application, ApplicationRev applicationRev, ExeApplicationRev exeApplicationRev)

@@ -17,9 +17,9 @@ namespace Melrivo.Launcher.Core
         ExportJsonHeader _exportHeader;
         ExportJsonAllRunEpoch _exportAllRunEpoch;
 
-        public ExportJson(IPrirevelReposit prirevelResposit)
+        public ExportJson(IPrirevelReposit prirevelReposit)
         {
-            _prirevelReposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
             _exportHeader = new ExportJsonHeader();
             _exportAllRunEpoch = new ExportJsonAllRunEpoch(_prirevelReposit);
         }

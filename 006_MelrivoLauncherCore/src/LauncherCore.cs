@@ -47,14 +47,14 @@ namespace Melrivo.Launcher.Core
 		public Action<DialogBoxDesc> ActionDisplayDlgBox;
 		#endregion Actions
 
-		public LauncherCore(IPrirevelReposit prirevelResposit)
+		public LauncherCore(IPrirevelReposit prirevelReposit)
 		{
-			_prirevelReposit = prirevelResposit;
-			_builderHelper = new BuilderHelper(prirevelResposit);
-			_mainResxProvider = new MediaResxProvider(prirevelResposit);
-			_execBuilder = new ExecBuilder(prirevelResposit);
-			_execMgr = new ExecMgr(prirevelResposit);
-			_execResultExporter = new ExecResultExporter(prirevelResposit);
+			_prirevelReposit = prirevelReposit;
+			_builderHelper = new BuilderHelper(prirevelReposit);
+			_mainResxProvider = new MediaResxProvider(prirevelReposit);
+			_execBuilder = new ExecBuilder(prirevelReposit);
+			_execMgr = new ExecMgr(prirevelReposit);
+			_execResultExporter = new ExecResultExporter(prirevelReposit);
 
 		}
 		#region Properties
