@@ -20,13 +20,13 @@ namespace Melrivo.Tests
     {
         public EditorTestController(IPrirevelReposit repo, ICommonDlg dlg, PrirevelEditorCore core)
         {
-            PrirevelResposit = repo;
+            PrirevelReposit = repo;
             CommonDlg = dlg;
             EditorCore = core;
         }
 
         public AppState AppState { get { return AppState.StillRunning; } }
-        public IPrirevelReposit PrirevelResposit { get; private set; }
+        public IPrirevelReposit PrirevelReposit { get; private set; }
         public ICommonDlg CommonDlg { get; private set; }
         public IAppDlg AppDlg { get { return null; } }
         public PrirevelEditorCore EditorCore { get; private set; }

@@ -29,7 +29,7 @@ namespace Melrivo.Editor.Controllers
 
         public event EventHandler AppInitDoneEvent;
 
-        private Melrivo.Reposit.Contract.IPrirevelReposit _prirevelResposit;
+        private Melrivo.Reposit.Contract.IPrirevelReposit _prirevelReposit;
         private ICommonDlg _commonDlg;
 
         // Controller (in Controllers) for editing data - Not window dialogs
@@ -74,11 +74,11 @@ namespace Melrivo.Editor.Controllers
 
         #region 095-CONTROLLER.PROPERTIES
 
-        public Melrivo.Reposit.Contract.IPrirevelReposit PrirevelResposit
+        public Melrivo.Reposit.Contract.IPrirevelReposit PrirevelReposit
         {
             get
             {
-                return _prirevelResposit;
+                return _prirevelReposit;
             }
         }
 
@@ -111,7 +111,7 @@ namespace Melrivo.Editor.Controllers
         #region 012-CONSTRUCTOR
         public AppController(IPrirevelReposit prirevelReposit, ICommonDlg commonDlg, IAppDlg appDlg)
         {
-            this._prirevelResposit = prirevelReposit;
+            this._prirevelReposit = prirevelReposit;
             this._commonDlg = commonDlg;
             this._appDlg = appDlg;
             this.EditorCore = new PrirevelEditorCore(prirevelReposit);
@@ -128,12 +128,12 @@ namespace Melrivo.Editor.Controllers
         void Init()
         {
 
-            Melrivo.DataModel.Edit.Project proj =  _prirevelResposit.EditMgr.FindProjectByName(DataModelDef.ProjectNameDefault);
+            Melrivo.DataModel.Edit.Project proj =  _prirevelReposit.EditMgr.FindProjectByName(DataModelDef.ProjectNameDefault);
             if (proj == null)
             {
                 proj = new Project();
                 proj.Name = DataModelDef.ProjectNameDefault;
-                _prirevelResposit.EditMgr.SaveProject(proj);
+                _prirevelReposit.EditMgr.SaveProject(proj);
             }
 
             this.EditorCore.SetProject(proj);
@@ -200,9 +200,9 @@ namespace Melrivo.Editor.Controllers
         /// </summary>
         public ViewModelBase ShowViewApplicationDetail(EditApplication editApplication, EditApplicationRev editApplicationRev)
         {
-            var application = _prirevelResposit.BinMgr.FindApplicationById(editApplication.ApplicationId);
+            var application = _prirevelReposit.BinMgr.FindApplicationById(editApplication.ApplicationId);
 
-            var applicationRev = _prirevelResposit.BinMgr.FindApplicationRevById(editApplicationRev.ApplicationRevId);
+            var applicationRev = _prirevelReposit.BinMgr.FindApplicationRevById(editApplicationRev.ApplicationRevId);
 
             // Kept in a field so the screen detail view can return to this same instance.
             _applicationDetailVM = new ApplicationDetailVM(editApplication, editApplicationRev, application, applicationRev);
@@ -221,9 +221,9 @@ namespace Melrivo.Editor.Controllers
         /// </summary>
         public ViewModelBase ShowViewScreenDetail(EditApplication editApplication, EditApplicationRev editApplicationRev, Screen screen)
         {
-            var application = _prirevelResposit.BinMgr.FindApplicationById(editApplication.ApplicationId);
+            var application = _prirevelReposit.BinMgr.FindApplicationById(editApplication.ApplicationId);
 
-            var applicationRev = _prirevelResposit.BinMgr.FindApplicationRevById(editApplicationRev.ApplicationRevId);
+            var applicationRev = _prirevelReposit.BinMgr.FindApplicationRevById(editApplicationRev.ApplicationRevId);
 
             var screenDetailVM = new ScreenDetailVM(editApplication, editApplicationRev, application, applicationRev, screen);
 

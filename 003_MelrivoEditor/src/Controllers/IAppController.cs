@@ -20,7 +20,7 @@ namespace Melrivo.Editor.Controllers
   public interface IAppController
   {
     AppState AppState { get; }
-    IPrirevelReposit PrirevelResposit { get; }
+    IPrirevelReposit PrirevelReposit { get; }
     ICommonDlg CommonDlg { get; }
     IAppDlg AppDlg { get; }
 

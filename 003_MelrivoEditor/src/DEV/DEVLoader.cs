@@ -19,15 +19,15 @@ namespace Melrivo.Editor.DEV
     public DEVLoader(IAppController appCtrl)
     {
       _appCtrl = appCtrl;
-      _builderHelper = new EditorBuilderHelper(_appCtrl.PrirevelResposit);
-      _devContentBuilder = new Melrivo.Core.Common.DEV.DEVContentBuilder(_appCtrl.PrirevelResposit);
+      _builderHelper = new EditorBuilderHelper(_appCtrl.PrirevelReposit);
+      _devContentBuilder = new Melrivo.Core.Common.DEV.DEVContentBuilder(_appCtrl.PrirevelReposit);
     }
 
     public void CreateContent()
     {
       // The demo application goes into the default project; the lookup result is
       // passed on without a check.
-      var editProject = _appCtrl.PrirevelResposit.EditMgr.FindProjectByName(DataModelDef.ProjectNameDefault);
+      var editProject = _appCtrl.PrirevelReposit.EditMgr.FindProjectByName(DataModelDef.ProjectNameDefault);
 
       CreateApplication_MyApp(editProject);
     }
@@ -40,7 +40,7 @@ namespace Melrivo.Editor.DEV
       var editProject = new Project();
       editProject.Name = "MyOtherPrj";
 
-      _appCtrl.PrirevelResposit.EditMgr.SaveProject(editProject);
+      _appCtrl.PrirevelReposit.EditMgr.SaveProject(editProject);
       return editProject;
     }
 
@@ -53,8 +53,8 @@ namespace Melrivo.Editor.DEV
       // reloaded by id.
       _builderHelper.CreateEditApplication(editProject, "My App", out editApplication, out editApplicationRev);
 
-      var application = _appCtrl.PrirevelResposit.BinMgr.FindApplicationById(editApplication.ApplicationId);
-      var applicationRev = _appCtrl.PrirevelResposit.BinMgr.FindApplicationRevById(editApplicationRev.ApplicationRevId);
+      var application = _appCtrl.PrirevelReposit.BinMgr.FindApplicationById(editApplication.ApplicationId);
+      var applicationRev = _appCtrl.PrirevelReposit.BinMgr.FindApplicationRevById(editApplicationRev.ApplicationRevId);
 
       // The content is built on the stored application and revision, not on the edit wrappers.
       _devContentBuilder.CreateApplicationContent_MyApp(application, applicationRev);

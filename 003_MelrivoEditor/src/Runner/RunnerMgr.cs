@@ -22,12 +22,12 @@ namespace Melrivo.Editor.Runner
 
     public Action ActionExecutionEnds;
 
-    public RunnerMgr(ICommonDlg commonDlg, IPrirevelReposit prirevelResposit)
+    public RunnerMgr(ICommonDlg commonDlg, IPrirevelReposit prirevelReposit)
     {
-      RunnerCore = new LauncherCore(prirevelResposit);
+      RunnerCore = new LauncherCore(prirevelReposit);
       // The core must be initialised before the builders below receive it.
       RunnerCore.Init();
-      ExecBuilder = new ExecBuilder(prirevelResposit);
+      ExecBuilder = new ExecBuilder(prirevelReposit);
 
       _commonVMBuilder = new CommonVMBuilder(RunnerCore);
       _screenVMBuilder = new ScreenVMBuilder(RunnerCore, _commonVMBuilder);
@@ -59,7 +59,7 @@ namespace Melrivo.Editor.Runner
       // again.
       _screenChainVMBuilder.ActionUIButtonIsFired = DoActionUIButtonIsFired;      
 
-      testRunStepCtx.StepModel = AppCtrlLocator.AppCtrl.PrirevelResposit.ModelsMgr.FindStepModelById(step.StepModelId);
+      testRunStepCtx.StepModel = AppCtrlLocator.AppCtrl.PrirevelReposit.ModelsMgr.FindStepModelById(step.StepModelId);
 
       ExeApplicationRev exeApplicationRev;
       ExeApplicationRevRunEpoch exeApplicationRevRunEpoch;
@@ -165,7 +165,7 @@ namespace Melrivo.Editor.Runner
     {
       // A step run removes its executed step from the execution results; the other cleanups do
       // nothing.
-      AppCtrlLocator.AppCtrl.PrirevelResposit.ExecResult.RemoveExeStep(testRunStepCtx.ExeStep);
+      AppCtrlLocator.AppCtrl.PrirevelReposit.ExecResult.RemoveExeStep(testRunStepCtx.ExeStep);
     }
     public void Cleanup(TestRunScreenCtx testRunScreenCtx)
     {      
@@ -193,8 +193,8 @@ namespace Melrivo.Editor.Runner
     /// </summary>
     private bool LoadLanguageObject(Application application, out LanguageCode languageCode, out LangTranslatedTextCode langTranslatedTextCode)
     {
-      languageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
-      langTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, languageCode);
+      languageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
+      langTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, languageCode);
 
       if (application.I18nMgr.IsMultiLanguage)
       {

@@ -455,7 +455,7 @@ namespace Melrivo.Editor.ViewModels
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("The name is wrong!");
                 return;
             }
-            var editApplication = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindEditApplicationByName(
+            var editApplication = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.FindEditApplicationByName(
                 AppCtrlLocator.AppCtrl.EditorCore.CurrProject, rev);
             if (editApplication != null)
             {

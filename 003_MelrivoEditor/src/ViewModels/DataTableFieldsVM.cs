@@ -35,7 +35,7 @@ namespace Melrivo.Editor.ViewModels
 
       public DataTableFieldsVM(Application application, DataTable dataTable):base(application, dataTable)
       {
-         _builderHelper                   = new BuilderHelper(AppCtrlLocator.AppCtrl.PrirevelResposit);
+         _builderHelper                   = new BuilderHelper(AppCtrlLocator.AppCtrl.PrirevelReposit);
          _dataTable                       = dataTable;
          _factory                         = new DynDataGridFactory();
          // The grid model is built before the cell-changed handler is attached, so copying the
@@ -222,7 +222,7 @@ namespace Melrivo.Editor.ViewModels
             DataTableRow              dtRow;
          
             dtRow                      = row.Object as DataTableRow;
-            dtRow                      = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindDataTableRowById(Application, _dataTable.Id, dtRow.Id);
+            dtRow                      = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindDataTableRowById(Application, _dataTable.Id, dtRow.Id);
             row.Object                 = dtRow;
          }
       }
@@ -287,7 +287,7 @@ namespace Melrivo.Editor.ViewModels
          // Rows are loaded by id in the table's row order.
          foreach (string dtRowId in DataTable.ListRowId)
          {
-            dtRow = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindDataTableRowById(Application, DataTable.Id, dtRowId);
+            dtRow = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindDataTableRowById(Application, DataTable.Id, dtRowId);
 
             gridRow = _factory.CreateRowWithCells(dynDataGrid, dtRow);
             CopyCellContentToDataGrid(dynDataGrid, DataTable, dtRow, gridRow);
@@ -347,7 +347,7 @@ namespace Melrivo.Editor.ViewModels
          dtRow                      = gridCell.Row.Object as DataTableRow;
 
          _builderHelper.SetDataTableRowValue(_dataTable, dtRow, dtColumnBase, gridCell.Content);
-         AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.UpdateDataTableRow(dtRow);
+         AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.UpdateDataTableRow(dtRow);
       }
 
 

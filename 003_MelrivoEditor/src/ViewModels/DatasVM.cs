@@ -95,7 +95,7 @@ namespace Melrivo.Editor.ViewModels
             set
             {
                 (base.Data as DataString).Value = value;
-                AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.UpdateDataValue(base.Data as DataString);
+                AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.UpdateDataValue(base.Data as DataString);
             }
         }
     }
@@ -218,7 +218,7 @@ namespace Melrivo.Editor.ViewModels
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("The name is wrong!");
                 return;
             }
-            if (AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindDataByName(_application, dataName)!=null)
+            if (AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.FindDataByName(_application, dataName)!=null)
             {
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("The name is already used!");
                 return;
@@ -312,7 +312,7 @@ namespace Melrivo.Editor.ViewModels
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("The name is wrong!");
                 return;
             }
-            if (AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindDataByName(_application, dataName) != null)
+            if (AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.FindDataByName(_application, dataName) != null)
             {
                 AppCtrlLocator.AppCtrl.CommonDlg.ShowError("The name is already used!");
                 return;
@@ -320,8 +320,8 @@ namespace Melrivo.Editor.ViewModels
 
             // Renames the model object, then saves it in the store it belongs to.
             this.SelectedDataInListVM.Name = dataName;
-            if (this.SelectedDataInListVM.Data is DataValueBase) AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.UpdateDataValue((DataValueBase)this.SelectedDataInListVM.Data);
-            else AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.UpdateDataObjectStruct((DataObjectBase)this.SelectedDataInListVM.Data);
+            if (this.SelectedDataInListVM.Data is DataValueBase) AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.UpdateDataValue((DataValueBase)this.SelectedDataInListVM.Data);
+            else AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.UpdateDataObjectStruct((DataObjectBase)this.SelectedDataInListVM.Data);
             RaisePropertyChanged("SelectedDataInListVM");
             ListDataInListVM.RaiseCollectionChanges();
         }
@@ -332,7 +332,7 @@ namespace Melrivo.Editor.ViewModels
         {
             this.ListDataInListVM.Clear();
 
-            List<DataBase> listData = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.GetListData(_application).ToList();
+            List<DataBase> listData = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.GetListData(_application).ToList();
             foreach (DataBase data in listData)
             {
                 DataInListVM dataInListVM = new DataInListVM(data);

@@ -40,7 +40,7 @@ namespace Melrivo.Editor.ViewModels
             this.ListVertAlignement = new ObservableCollection<UIOrientationInListVM>();
             // Reads the repository from the shared locator, so the controller must be set up
             // before this dialog is built.
-            _builderHelper = new BuilderHelper(AppCtrlLocator.AppCtrl.PrirevelResposit);
+            _builderHelper = new BuilderHelper(AppCtrlLocator.AppCtrl.PrirevelReposit);
 
             // Init indexes the first place, so a step model with no item places throws here.
             Init();
@@ -169,7 +169,7 @@ namespace Melrivo.Editor.ViewModels
         private void SetUIOrientation(UIOrientation uiOrientation)
         {
             _builderHelper.SetUIContainerOrientation(_step.UIContainer, _selectedPlaceName.StepItemPlace.PanelName, uiOrientation);
-            AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.UpdateStep(_step);
+            AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.UpdateStep(_step);
         }
     }
 

@@ -131,7 +131,7 @@ namespace Melrivo.Editor.ViewModels
       {
          // The detail view edits copies read from the store, so each row reads its revision again.
          foreach (ApplicationVM appVM in ListApplicationVM)
-            appVM.ApplicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindApplicationRevById(appVM.EditApplicationRev.ApplicationRevId);
+            appVM.ApplicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.FindApplicationRevById(appVM.EditApplicationRev.ApplicationRevId);
          ListApplicationVM.RaiseCollectionChanges();
 
          RaisePropertyChanged("SelectedApplicationVM");
@@ -250,7 +250,7 @@ namespace Melrivo.Editor.ViewModels
 
          // Selects the first application of the project by default; with no applications the
          // selection stays null.
-         listEditApplication        = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.GetListEditApplication(_editorCore.CurrProject);
+         listEditApplication        = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.GetListEditApplication(_editorCore.CurrProject);
          foreach (EditApplication editApp in listEditApplication)
          {
             ApplicationVM           appVm;
@@ -271,10 +271,10 @@ namespace Melrivo.Editor.ViewModels
       {
          // Without a given revision the last edit revision of the application is used.
          if(editAppRev == null)
-            editAppRev              = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.GetLastEditApplicationRev(editApp);
+            editAppRev              = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.GetLastEditApplicationRev(editApp);
 
-         Application                app = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindApplicationById(editApp.ApplicationId);
-         ApplicationRev             appRev = AppCtrlLocator.AppCtrl.PrirevelResposit.EditMgr.FindApplicationRevById(editAppRev.ApplicationRevId);
+         Application                app = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.FindApplicationById(editApp.ApplicationId);
+         ApplicationRev             appRev = AppCtrlLocator.AppCtrl.PrirevelReposit.EditMgr.FindApplicationRevById(editAppRev.ApplicationRevId);
          ApplicationVM              appVM = new ApplicationVM(editApp, editAppRev, app, appRev);
       
 

@@ -67,7 +67,7 @@ namespace Melrivo.Editor.ViewModels
         void Init()
         {
             // Load List of defined ScreenChainModel, and check, if current screen has already a screen chain      
-            foreach (ScreenChainModel scm in AppCtrlLocator.AppCtrl.PrirevelResposit.ModelsMgr.GetListScreenChainModel())
+            foreach (ScreenChainModel scm in AppCtrlLocator.AppCtrl.PrirevelReposit.ModelsMgr.GetListScreenChainModel())
             {
                 ScreenChainModelInListVM item = new ScreenChainModelInListVM(scm);
                 ListScreenChainModelInListVM.Add(item);

@@ -50,8 +50,8 @@ namespace Melrivo.Editor.ViewModels
 
             // The language comes from the application's default language id, so label texts shown
             // and edited here are always in that one language.
-            _languageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
-            _langTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, _languageCode);
+            _languageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
+            _langTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, _languageCode);
 
             ListStepInListVM = new ObservableCollectionExt<StepInListVM>();
             ListComponentInListVM = new ObservableCollectionExt<ComponentInListVM>();
@@ -708,7 +708,7 @@ namespace Melrivo.Editor.ViewModels
 
         private void FillListStepModelVM()
         {
-            var list = AppCtrlLocator.AppCtrl.PrirevelResposit.ModelsMgr.GetListStepModel();
+            var list = AppCtrlLocator.AppCtrl.PrirevelReposit.ModelsMgr.GetListStepModel();
             foreach (var item in list)
             {
                 var vm = new StepModelVM(item);

@@ -66,7 +66,7 @@ namespace Melrivo.Editor.ViewModels
                 _selectedDataTableInListVM = value;
                 this.UIComboBox.DataTableId = value.DataTable.Id;
                 this.UIComboBox.DisplayedColumnId = null;
-                AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.UpdateStep(_step);
+                AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.UpdateStep(_step);
                 _selectedDataTableColumnInListVM = null;
                 LoadListDataTableColumn();
                 RaisePropertyChanged(nameof(SelectedDataTableColumnInListVM));
@@ -144,7 +144,7 @@ namespace Melrivo.Editor.ViewModels
         void ChangeSelectedDataTableColumn(DataTableColumnInListVM newColToDisplayVM)
         {
             this.UIComboBox.DisplayedColumnId = newColToDisplayVM.DataTableColumn.Id;
-            AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.UpdateStep(_step);
+            AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.UpdateStep(_step);
         }
         #endregion
     }
