@@ -88,7 +88,7 @@ namespace Melrivo.Launcher
             if (appBootstrap.RepositoryCreated)
             {
                 logger.Info("DEBUG!! Put some data into the repository");
-                DEVContentBuilder devContentBuilder = new DEVContentBuilder(appController.PrirevelResposit);
+                DEVContentBuilder devContentBuilder = new DEVContentBuilder(appController.PrirevelReposit);
                 devContentBuilder.CreateContent();
             }
         }

@@ -18,13 +18,13 @@ namespace Melrivo.Tests
     {
         public LauncherTestController(IPrirevelReposit repo, ICommonDlg dlg, LauncherCore core)
         {
-            PrirevelResposit = repo;
+            PrirevelReposit = repo;
             CommonDlg = dlg;
             RunnerCore = core;
         }
 
         public AppState AppState { get { return AppState.StillRunning; } }
-        public IPrirevelReposit PrirevelResposit { get; private set; }
+        public IPrirevelReposit PrirevelReposit { get; private set; }
         public ICommonDlg CommonDlg { get; private set; }
         public IAppDlg AppDlg { get { return null; } }
         public LauncherCore RunnerCore { get; private set; }

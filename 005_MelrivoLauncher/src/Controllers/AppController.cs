@@ -23,7 +23,7 @@ namespace Melrivo.Launcher.Controllers
     public class AppController : IAppController
     {
         private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
-        private IPrirevelReposit _prirevelResposit;
+        private IPrirevelReposit _prirevelReposit;
         private ICommonDlg _commonDlg;
         private IAppDlg _appDlg;
         private MainWindowVM _mainVM;
@@ -34,7 +34,7 @@ namespace Melrivo.Launcher.Controllers
         private AppState _appState = AppState.StillRunning;
         public MainWindow MainWindow { get { return _mainWindow; } }
         public AppState AppState { get { return _appState; } }
-        public IPrirevelReposit PrirevelResposit { get { return _prirevelResposit; } }
+        public IPrirevelReposit PrirevelReposit { get { return _prirevelReposit; } }
         public ICommonDlg CommonDlg { get { return _commonDlg; } }
         public IAppDlg AppDlg { get { return _appDlg; } }
         public LauncherCore RunnerCore { get; private set; }
@@ -46,14 +46,14 @@ namespace Melrivo.Launcher.Controllers
         private RunnerStartVM _runnerStartVM = null;
 
         public event EventHandler AppInitDoneEvent;
-        public AppController(IPrirevelReposit prirevelResposit, ICommonDlg commonDlg, IAppDlg appDlg)
+        public AppController(IPrirevelReposit prirevelReposit, ICommonDlg commonDlg, IAppDlg appDlg)
         {
-            _prirevelResposit = prirevelResposit;
+            _prirevelReposit = prirevelReposit;
             _commonDlg = commonDlg;
             _appDlg = appDlg;
 
             // The core is created and initialised before any view can start a run.
-            RunnerCore = new LauncherCore(prirevelResposit);
+            RunnerCore = new LauncherCore(prirevelReposit);
             RunnerCore.Init();
             Init();
         }

@@ -32,7 +32,7 @@ namespace Melrivo.Launcher.Controllers
         /// <summary>
         /// Gestion des résultat d'exécution
         /// </summary>
-        IPrirevelReposit PrirevelResposit { get; }
+        IPrirevelReposit PrirevelReposit { get; }
 
         /// <summary>
         /// Gestion des boites de dialogues

@@ -67,13 +67,13 @@ namespace Melrivo.Launcher.ViewModels
             // until the user selects a run.
             _selectedExeApplicationRevFinishedVM = null;
 
-            IEnumerable<ExeApplicationRev> listExeApplicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.ExecResult.GetListExeApplicationRev();
+            IEnumerable<ExeApplicationRev> listExeApplicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.ExecResult.GetListExeApplicationRev();
             foreach (ExeApplicationRev exeApplicationRev in listExeApplicationRev)
             {
                 // Each run is paired with its application and the exact revision it ran, not the
                 // last revision.
-                Application application = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindApplicationById(exeApplicationRev.ApplicationId);
-                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindApplicationRevById(exeApplicationRev.ApplicationRevId);
+                Application application = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindApplicationById(exeApplicationRev.ApplicationId);
+                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindApplicationRevById(exeApplicationRev.ApplicationRevId);
                 ExeApplicationRevVM exeAppRevVM = new ExeApplicationRevVM(application, applicationRev, exeApplicationRev);
 
                 // Paused runs belong to the paused list; every other termination value counts as

@@ -65,12 +65,12 @@ namespace Melrivo.Launcher.ViewModels
             // again.
             _selectedApplicationVM = null;
             // collect all Application and take the last revision of each Application
-            IEnumerable<Application> listApplication = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.GetListApplication();
+            IEnumerable<Application> listApplication = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.GetListApplication();
             foreach (Application application in listApplication)
             {
                 // Only the last revision of each application is offered, so starting a run always
                 // uses that revision.
-                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.GetLastApplicationRev(application);
+                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.GetLastApplicationRev(application);
                 ApplicationDescVM applicationDescVM = new ApplicationDescVM(application, applicationRev);
                 ListApplicationDescVM.Add(applicationDescVM);
                 // The first application listed becomes the default selection; with no applications
@@ -90,17 +90,17 @@ namespace Melrivo.Launcher.ViewModels
             // only one language available, no need to ask the user
             if (!application.I18nMgr.IsMultiLanguage || application.I18nMgr.ListLanguageCodeId.Count() == 1)
             {
-                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
+                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
                 // Takes the first translated text set, so a single-language application must
                 // declare at least one, or First() throws.
-                selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeById(application, application.I18nMgr.ListLangTranslatedTextCodeId.First());
+                selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeById(application, application.I18nMgr.ListLangTranslatedTextCodeId.First());
                 return true;
             }
 
             List<DlgComboChoiceItem> listItem = new List<DlgComboChoiceItem>();
             foreach (string languageCodeId in application.I18nMgr.ListLanguageCodeId)
             {
-                LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
+                LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
                 // The label is the code and name joined by a space, e.g. "fr French"; the
                 // LanguageCode object is carried as the item's payload and read back after the
                 // dialog.
@@ -113,7 +113,7 @@ namespace Melrivo.Launcher.ViewModels
 
             // The choice is read from the item's payload object, not from its label.
             selectedLanguageCode = selectedItem.Object as LanguageCode;
-            selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, selectedLanguageCode);
+            selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, selectedLanguageCode);
             return true;
         }
         #endregion private methods ============================
@@ -175,7 +175,7 @@ namespace Melrivo.Launcher.ViewModels
                 exeAppRevParams.SelectedLangTranslatedTextCode = selectedLangTranslatedTextCode;
                 // The parameters are saved before the run is set up, so they are stored even if
                 // the run view is never used.
-                AppCtrlLocator.AppCtrl.PrirevelResposit.ExecResult.SaveExeApplicationRevParams(exeAppRevParams);
+                AppCtrlLocator.AppCtrl.PrirevelReposit.ExecResult.SaveExeApplicationRevParams(exeAppRevParams);
 
                 AppCtrlLocator.AppCtrl.SetApplicationRevToExecute(_selectedApplicationVM.ApplicationRev, exeAppRevParams);
                 AppCtrlLocator.AppCtrl.ShowView(ViewDef.StartRunApplication);

@@ -66,13 +66,13 @@ namespace Melrivo.Launcher.ViewModels
             // picks a run.
             _selectedExeApplicationRevPausedVM = null;
 
-            IEnumerable<ExeApplicationRev> listExeApplicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.ExecResult.GetListExeApplicationRev();
+            IEnumerable<ExeApplicationRev> listExeApplicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.ExecResult.GetListExeApplicationRev();
             foreach (ExeApplicationRev exeApplicationRev in listExeApplicationRev)
             {
-                Application application = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindApplicationById(exeApplicationRev.ApplicationId);
+                Application application = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindApplicationById(exeApplicationRev.ApplicationId);
                 // The revision comes from the run itself, so a resumed run continues on the
                 // revision it started with.
-                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindApplicationRevById(exeApplicationRev.ApplicationRevId);
+                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindApplicationRevById(exeApplicationRev.ApplicationRevId);
                 ExeApplicationRevVM exeAppRevVM = new ExeApplicationRevVM(application, applicationRev, exeApplicationRev);
 
                 // The exact complement of the filter in AppliExecutionResultsVM, so each run
@@ -93,16 +93,16 @@ namespace Melrivo.Launcher.ViewModels
             // only one language available, no need to ask the user
             if (!application.I18nMgr.IsMultiLanguage || application.I18nMgr.ListLanguageCodeId.Count() == 1)
             {
-                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
+                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
                 // Takes the first translated text set, which must exist, or First() throws.
-                selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeById(application, application.I18nMgr.ListLangTranslatedTextCodeId.First());
+                selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeById(application, application.I18nMgr.ListLangTranslatedTextCodeId.First());
                 return true;
             }
 
             List<DlgComboChoiceItem> listItem = new List<DlgComboChoiceItem>();
             foreach (string languageCodeId in application.I18nMgr.ListLanguageCodeId)
             {
-                LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
+                LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
                 // The label is the code and name joined by a space; the LanguageCode object is the
                 // payload read back after the dialog.
                 listItem.Add(new DlgComboChoiceItem(languageCode.Code + " " + languageCode.Name, languageCode));
@@ -113,7 +113,7 @@ namespace Melrivo.Launcher.ViewModels
                 return false;
 
             selectedLanguageCode = selectedItem.Object as LanguageCode;
-            selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, selectedLanguageCode);
+            selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(application, selectedLanguageCode);
             return true;
         }
 

@@ -159,7 +159,7 @@ namespace Melrivo.Launcher.ViewModels
             exeParams.SelectedLangTranslatedTextCode = selectedLangTranslatedTextCode;
             // The parameters are saved to the result repository before the controller is given the
             // revision to execute and the run view is shown.
-            AppCtrlLocator.AppCtrl.PrirevelResposit.ExecResult.SaveExeApplicationRevParams(exeParams);
+            AppCtrlLocator.AppCtrl.PrirevelReposit.ExecResult.SaveExeApplicationRevParams(exeParams);
             AppCtrlLocator.AppCtrl.SetApplicationRevToExecute(_selectedApplicationVM.ApplicationRev, exeParams);
             AppCtrlLocator.AppCtrl.ShowView(ViewDef.StartRunApplication);
         }
@@ -260,13 +260,13 @@ namespace Melrivo.Launcher.ViewModels
         private void Init()
         {
             // Get all application
-            IEnumerable<Melrivo.DataModel.Application> listApplication = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.GetListApplication();
+            IEnumerable<Melrivo.DataModel.Application> listApplication = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.GetListApplication();
 
             // Create ViewModel for all application
             foreach (Melrivo.DataModel.Application application in listApplication)
             {
                 // Get last application rev
-                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.GetLastApplicationRev(application);
+                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.GetLastApplicationRev(application);
 
                 // Clone application in ApplicationDesc
                 ApplicationDescVM applicationDescVM = new ApplicationDescVM(application, applicationRev);
@@ -281,7 +281,7 @@ namespace Melrivo.Launcher.ViewModels
             }
 
             // Get all execution
-            IEnumerable<ExeApplicationRev> listExeApplicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.ExecResult.GetListExeApplicationRev();
+            IEnumerable<ExeApplicationRev> listExeApplicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.ExecResult.GetListExeApplicationRev();
 
             // Create ViewModel for each exe application 
             foreach (ExeApplicationRev exeResAppRev in listExeApplicationRev)
@@ -290,7 +290,7 @@ namespace Melrivo.Launcher.ViewModels
                 Melrivo.DataModel.Application application = listApplication.Where(a => a.Id.Equals(exeResAppRev.ApplicationId)).FirstOrDefault();
 
                 // Search applicationRev
-                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindApplicationRevById(exeResAppRev.ApplicationRevId);
+                ApplicationRev applicationRev = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindApplicationRevById(exeResAppRev.ApplicationRevId);
 
                 ExeApplicationRevVM exeApplicationRevVM = new ExeApplicationRevVM(application, applicationRev, exeResAppRev);
 
@@ -317,8 +317,8 @@ namespace Melrivo.Launcher.ViewModels
             // Manage language
             if (!application.I18nMgr.IsMultiLanguage || application.I18nMgr.ListLanguageCodeId.Count() == 1)
             {
-                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
-                selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeById(
+                selectedLanguageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(application.I18nMgr.DefaultLanguageCodeId);
+                selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeById(
                     application, application.I18nMgr.ListLangTranslatedTextCodeId.First());
                 return true;
             }
@@ -327,7 +327,7 @@ namespace Melrivo.Launcher.ViewModels
             List<DlgComboChoiceItem> listLanguageCode = new List<DlgComboChoiceItem>();
             foreach (string languageCodeId in application.I18nMgr.ListLanguageCodeId)
             {
-                LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelResposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
+                LanguageCode languageCode = AppCtrlLocator.AppCtrl.PrirevelReposit.SettingsMgr.FindLanguageCodeById(languageCodeId);
                 // Each choice is labelled with the code, a space, then the name. The LanguageCode
                 // object is kept as the item payload.
                 DlgComboChoiceItem dlgChoice = new DlgComboChoiceItem(languageCode.Code + " " + languageCode.Name, languageCode);
@@ -342,7 +342,7 @@ namespace Melrivo.Launcher.ViewModels
             // The payload comes back as a LanguageCode, and its translated text code is looked up
             // by that language.
             selectedLanguageCode = dlgChoiceOut.Object as LanguageCode;
-            selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelResposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(
+            selectedLangTranslatedTextCode = AppCtrlLocator.AppCtrl.PrirevelReposit.BinMgr.FindLangTranslatedTextCodeByLanguageCode(
                 application, selectedLanguageCode);
             return true;
         }
